@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class InsUiStart:MonoBehaviour
+{
+	public InsUiStart()
+	{
+
+	}
+	void Start()
+	{
+		var canvas= GameObject.Find("Canvas");
+		this.gameObject.transform.SetParent(canvas.transform, false);
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class RewardText : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        TextMesh text = gameObject.GetComponent<TextMesh>();
+        text.text = (string)("" + PlayerPrefs.GetInt("recS"));
+    }
+
+}

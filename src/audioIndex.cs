@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class audioIndex : MonoBehaviour {
+	public int indexN=0;
+}
