@@ -1,6 +1,7 @@
 // Stand-in for Photon PUN, the room server's client: not rebuilt. One local client in this process:
 // connecting, the lobby and rooms are answered locally on the next frame, and since every networked
-// object has one copy here, an RPC runs the [PunRPC] method on that object's own components.
+// object has one copy here, an RPC runs the [PunRPC] method on that object's own components (unless
+// it is sent to another player alone, whose phone is not here).
 // The host can let another player join the room and instantiate a prefab as theirs.
 using System;
 using System.Collections.Generic;
@@ -59,8 +60,15 @@ public class PhotonView : UnityEngine.MonoBehaviour
 
 	public void TransferOwnership(PhotonPlayer newOwner) => owner = newOwner;
 
-	public void RPC(string methodName, PhotonTargets target, params object[] parameters) => Run(methodName, parameters);
-	public void RPC(string methodName, PhotonPlayer targetPlayer, params object[] parameters) => Run(methodName, parameters);
+	// What is sent to another player (or to a master that is another player) runs on their phone, not here.
+	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
+	{
+		if (target != PhotonTargets.MasterClient || PhotonNetwork.masterClient == null || PhotonNetwork.masterClient.isLocal) Run(methodName, parameters);
+	}
+	public void RPC(string methodName, PhotonPlayer targetPlayer, params object[] parameters)
+	{
+		if (targetPlayer == null || targetPlayer.isLocal) Run(methodName, parameters);
+	}
 
 	void Run(string methodName, object[] parameters)
 	{
@@ -79,7 +87,7 @@ public static class PhotonNetwork
 {
 	static readonly PhotonPlayer local = new PhotonPlayer { ID = -1, isLocal = true };
 	static readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
-	static bool online, inRoom, offline, roomOpen;
+	static bool online, inRoom, offline, roomOpen, joining, connecting;
 	static int nextPlayerId = 1, nextViewId = 1;
 	static PhotonPlayer spawnOwner;
 
@@ -94,13 +102,17 @@ public static class PhotonNetwork
 
 	static void Reset()
 	{
-		online = inRoom = offline = roomOpen = false;
+		online = inRoom = offline = roomOpen = joining = connecting = false;
 		players.Clear();
 		masterClient = null;
 		local.ID = -1;
 		nextPlayerId = nextViewId = 1;
 		BackgroundTimeout = 0;
+		unreachable = false;
 	}
+
+	/// <summary>For the host: while set, the server can't be reached and connecting answers OnFailedToConnectToPhoton.</summary>
+	public static bool unreachable;
 
 	public static float BackgroundTimeout;
 	public static PhotonPlayer player => local;
@@ -123,10 +135,13 @@ public static class PhotonNetwork
 
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
-		if (offline) return false;
+		if (offline || online || connecting) return false;
+		connecting = true;
 		World.Later(() =>
 		{
+			connecting = false;
 			if (online || offline) return;
+			if (unreachable) { Debug.Log("Photon: failed to connect"); World.Broadcast("OnFailedToConnectToPhoton"); return; }
 			online = true;
 			Debug.Log("Photon: connected (" + gameVersion + ")");
 			World.Broadcast("OnConnectedToMaster");
@@ -145,9 +160,11 @@ public static class PhotonNetwork
 	public static bool JoinRandomRoom()
 	{
 		if (offline) { Enter(); return true; }
-		if (!online || inRoom) { Debug.LogError("JoinRandomRoom failed: not connected to the master server"); return false; }
+		if (!online || inRoom || joining) { Debug.LogError("JoinRandomRoom failed: not connected to the master server, or a join is under way"); return false; }
+		joining = true;
 		World.Later(() =>
 		{
+			joining = false;
 			if (roomOpen) Enter();
 			else World.Broadcast("OnPhotonRandomJoinFailed");
 		});
@@ -156,9 +173,10 @@ public static class PhotonNetwork
 
 	public static bool CreateRoom(string roomName, RoomOptions options, TypedLobby lobby)
 	{
-		if (!connected || inRoom) { Debug.LogError("CreateRoom failed: not on the master server"); return false; }
+		if (!connected || inRoom || joining) { Debug.LogError("CreateRoom failed: not on the master server, or a join is under way"); return false; }
 		if (offline) { Enter(); return true; }
-		World.Later(() => { roomOpen = true; Enter(); });
+		joining = true;
+		World.Later(() => { joining = false; roomOpen = true; Enter(); });
 		return true;
 	}
 

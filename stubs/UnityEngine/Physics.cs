@@ -70,7 +70,7 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static Physics() { World.OnReset += () => touching.Clear(); }
 
-		static bool Alive(Collider c) => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.isAsset;
+		static bool Alive(Collider c) => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.isAsset && !World.Dying(c.gameObject);
 
 		internal static void Step()
 		{

@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop: one world a process that holds the scene's objects and runs
 // the scripts frame by frame (fixed Time.deltaTime of 0.02 s). Each frame: pending Starts, Updates,
-// due Invokes and coroutines, physics, then end-of-frame coroutines, destroys and a scene load.
+// due Invokes and coroutines, physics (where what is destroyed this frame no longer touches), then
+// end-of-frame coroutines, destroys and a scene load.
 // The host (example/ or a test) registers the scenes, resets the world and runs frames. Not Unity.
 using System;
 using System.Collections;
@@ -237,6 +238,10 @@ namespace UnityEngine
 		}
 
 		static GameObject Root(GameObject g) { var t = g.transform; while (t.parent != null) t = t.parent; return t.gameObject; }
+
+		/// <summary>Whether a Destroy of g, or of an object above it, is due by the end of this frame.</summary>
+		internal static bool Dying(GameObject g) => doomed.Any(d => d.at <= Time.time + 1e-4f && d.obj is GameObject o && IsUnder(g, o));
+		static bool IsUnder(GameObject g, GameObject o) { for (var t = g.transform; t != null; t = t.parent) if (t.gameObject == o) return true; return false; }
 
 		internal static void Destroy(Object obj, float delay)
 		{

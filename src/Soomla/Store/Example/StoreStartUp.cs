@@ -80,6 +80,7 @@ namespace Soomla.Store.Example
 			if (getsugar) {
 
 				b = (int)StoreInventory.GetItemBalance(sb);
+				noadsvalue = (int)StoreInventory.GetItemBalance("no_ads");
 				}
 			
 			if (Time.timeSinceLevelLoad > totTime && getsugar) {

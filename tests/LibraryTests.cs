@@ -1,0 +1,49 @@
+using ExitGames.Client.GUI;
+using UnityEngine;
+using Xunit;
+
+// Job 24: the small library pieces of the first commit.
+public class LibraryTests
+{
+	class Friend : FriendInfo
+	{
+		public Friend(string name, bool online, string room) { Name = name; IsOnline = online; Room = room; }
+	}
+
+	[Fact]
+	public void FriendInfoTellsWhereTheFriendIs()
+	{
+		Assert.Equal("ann\t is: offline", new Friend("ann", false, "r1").ToString());
+		Assert.Equal("bob\t is: playing", new Friend("bob", true, "r1").ToString());
+		Assert.Equal("cid\t is: on master", new Friend("cid", true, "").ToString());
+	}
+
+	[Fact]
+	public void GetActiveFollowsTheParents()
+	{
+		Scenes.Start();
+		var parent = new GameObject("p");
+		var child = new GameObject("c");
+		child.transform.SetParent(parent.transform);
+		Assert.True(child.GetActive());
+		parent.SetActive(false);
+		Assert.False(child.GetActive());
+	}
+
+	[Fact]
+	public void GizmoTypeDrawerDrawsEachType()
+	{
+		Gizmos.Drawn.Clear();
+		var red = new Color(1, 0, 0, 1);
+		GizmoTypeDrawer.Draw(Vector3.zero, GizmoType.Cube, red, 2f);
+		GizmoTypeDrawer.Draw(Vector3.zero, GizmoType.Sphere, red, 2f);
+		GizmoTypeDrawer.Draw(Vector3.zero, GizmoType.WireCube, red, 2f);
+		GizmoTypeDrawer.Draw(Vector3.zero, GizmoType.WireSphere, red, 2f);
+		Assert.Equal(4, Gizmos.Drawn.Count);
+		Assert.StartsWith("Cube (0.00, 0.00, 0.00) (2.00, 2.00, 2.00)", Gizmos.Drawn[0]);
+		Assert.StartsWith("Sphere (0.00, 0.00, 0.00) 1", Gizmos.Drawn[1]);
+		Assert.StartsWith("WireCube", Gizmos.Drawn[2]);
+		Assert.StartsWith("WireSphere (0.00, 0.00, 0.00) 1", Gizmos.Drawn[3]);
+		Assert.Equal(red, Gizmos.color);
+	}
+}
