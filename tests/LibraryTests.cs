@@ -46,4 +46,29 @@ public class LibraryTests
 		Assert.StartsWith("WireSphere (0.00, 0.00, 0.00) 1", Gizmos.Drawn[3]);
 		Assert.Equal(red, Gizmos.color);
 	}
+
+	[Fact]
+	public void TestingSetsAndReloadsThePrefsReplaysTheLerpAndLogsIn()
+	{
+		Scenes.Start();
+		Commands.Do("wait 1");
+		var t = GameObject.Find("Testing").GetComponent<Testing>();
+		t.N = 7; t.A = 2; t.CA = 1;
+		t.setpref = true;
+		Commands.Do("wait 0.1");
+		Assert.Equal(7, PlayerPrefs.GetInt("foodN"));
+		Assert.Equal(2, PlayerPrefs.GetInt("foodA"));
+		PlayerPrefs.SetInt("foodN", 9);
+		t.getStart = true;
+		t.testlerp = true;
+		Commands.Do("wait 0.1");
+		Assert.Equal(9, t.N);
+		Assert.True(t.transform.localScale.x > t.source.x);
+		Commands.Do("wait 1");
+		Assert.Contains("finish lerp 2", World.Log);
+		Assert.True((t.transform.localScale - t.source).magnitude < 0.05f);
+
+		World.Call(t, "aaa");
+		Assert.True(FB.IsLoggedIn);
+	}
 }

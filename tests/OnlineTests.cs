@@ -8,19 +8,27 @@ public class OnlineTests
 	static GameObject Me => GameObject.FindGameObjectWithTag("Ome");
 	static OnlinePG Pg => Me.GetComponent<OnlinePG>();
 
-	// From the start into the room, with the player's fish past its first (safe) second.
-	static void Join(string button = "OnlineButton")
+	// From the start into the room as "ann", with the fish past its first (safe) second. As the room
+	// opens the AI fish are set aside (returned) and the fish swims off, so nothing is eaten by chance.
+	static GameObject[] Join(string button = "OnlineButton")
 	{
 		Scenes.Start();
+		PlayerPrefs.SetString("namee", "ann"); Random.InitState(int.Parse(System.Environment.GetEnvironmentVariable("SEED") ?? "0"));
 		Commands.Do("wait 1");
 		Commands.Do("click " + button);
-		Commands.Do("wait 8");
+		Commands.Do("wait 3.5");
+		var fish = GameObject.FindGameObjectsWithTag("fish");
+		foreach (var f in fish) f.SetActive(false);
+		Away();
+		Commands.Do("wait 4.5");
+		return fish;
 	}
 
-	// No AI fish hunts the player's fish for the rest of the test.
-	static void Calm()
+	static GameObject Bring(GameObject[] fish, string name)
 	{
-		foreach (var f in GameObject.FindGameObjectsWithTag("fish")) f.SetActive(false);
+		var f = fish.First(x => x.name == name);
+		f.SetActive(true);
+		return f;
 	}
 
 	// The player's fish swims into the object.
@@ -29,6 +37,9 @@ public class OnlineTests
 		Me.transform.position = g.transform.position;
 		World.RunFrames(2);
 	}
+
+	// The player's fish swims off, away from the places where food and bonuses come back.
+	static void Away() => Me.transform.position = new Vector3(2.6f, 24f, -3f);
 
 	[Theory]
 	[InlineData("OnlineButton", false)]
@@ -67,8 +78,10 @@ public class OnlineTests
 		Join();
 		var food = GameObject.Find("food1");
 		float scale = Me.transform.localScale.x;
+		int size = Pg.size;
 		SwimTo(food);
-		Assert.Equal(1, Pg.size);
+		Away();
+		Assert.Equal(size + 1, Pg.size);
 		Assert.Equal(13, PlayerPrefs.GetInt("score"));
 		Assert.Equal(1, PlayerPrefs.GetInt("foodN"));
 		Assert.Equal(100f, food.transform.position.y);
@@ -94,17 +107,18 @@ public class OnlineTests
 	[Fact]
 	public void ItEatsASmallerAIFishAndABiggerOneEatsIt()
 	{
-		Join();
-		var small = GameObject.Find("SmallFish");
+		var fish = Join();
+		var small = Bring(fish, "SmallFish");
+		int size = Pg.size;
 		SwimTo(small);
-		Assert.Equal(3, Pg.size);
+		Assert.Equal(size + 3, Pg.size);
 		Assert.Equal(1, PlayerPrefs.GetInt("fishN"));
 		Commands.Do("wait 1");
 		Assert.Equal(Vector3.zero, small.transform.localScale);
 		Commands.Do("wait 4");
 		Assert.Equal(0.3f, small.transform.localScale.x, 3);
 		var me = Me;
-		SwimTo(GameObject.Find("BigFish"));
+		SwimTo(Bring(fish, "BigFish"));
 		Commands.Do("wait 1");
 		Assert.True(me == null);
 		Assert.Equal("1Small(Clone)", Me.name);
@@ -117,11 +131,13 @@ public class OnlineTests
 		Join();
 		var me = Me.transform;
 		var cam = GameObject.Find("Main Camera").transform;
-		float z = me.position.z;
+		me.position = new Vector3(2.6f, 19.5f, 5f);
+		Commands.Do("wait 3");
+		Assert.InRange(cam.position.z, 4.9f, 5.1f);
 		Commands.Do("touch 100 240");
 		Commands.Do("wait 1");
 		Commands.Do("release");
-		Assert.True(me.position.z < z - 3);
+		Assert.InRange(me.position.z, -1f, 2f);
 		Commands.Do("wait 3");
 		Assert.InRange(cam.position.z - me.position.z, -0.1f, 0.1f);
 		Assert.Equal(12.6f, cam.position.x, 3);
@@ -148,6 +164,7 @@ public class OnlineTests
 		var uv = GameObject.Find(button).GetComponent<OnlineUV>();
 		var b = GameObject.Find(bonus);
 		SwimTo(b);
+		Away();
 		Assert.Equal(6, uv.mineN);
 		Assert.Equal(100f, b.transform.position.y);
 		Commands.Do("wait 5.1");
@@ -158,10 +175,9 @@ public class OnlineTests
 	public void TheSpeedBonusSpeedsTheFishUpForSevenSeconds()
 	{
 		Join();
-		Calm();
 		var move = Me.GetComponent<OnlineMove>();
 		SwimTo(GameObject.Find("SpeedBonus"));
-		Me.transform.position += new Vector3(0, 4, 0);
+		Away();
 		Assert.Equal(7.5f, move.speed);
 		Assert.True(Me.GetComponentInChildren<TrailRenderer>().enabled);
 		Commands.Do("wait 7.1");
@@ -171,7 +187,7 @@ public class OnlineTests
 	[Fact]
 	public void TheMineButtonDropsTheFreeMinesFirstAndAMineSendsAFishAway()
 	{
-		Join();
+		var all = Join();
 		PlayerPrefs.SetInt("bm", 1);
 		Commands.Do("click MineButton");
 		var mine = GameObject.Find("mine(Clone)");
@@ -181,8 +197,8 @@ public class OnlineTests
 		Commands.Do("wait 1");
 		Commands.Do("click MineButton");
 		Assert.Equal(4, PlayerPrefs.GetInt("mine"));
-		Me.transform.position += new Vector3(0, 5, 0);
-		var fish = GameObject.Find("SmallFish");
+		Me.transform.position += new Vector3(0, -5, 0);
+		var fish = Bring(all, "SmallFish");
 		fish.transform.position = mine.transform.position;
 		World.RunFrames(2);
 		Assert.True(mine == null);
@@ -193,24 +209,117 @@ public class OnlineTests
 	[Fact]
 	public void AThrownHookFliesAheadAndSendsTheFishItHitsAway()
 	{
-		Join();
+		var all = Join();
 		PlayerPrefs.SetInt("bh", 0);
 		Commands.Do("click HookButton");
 		Assert.Equal(4, PlayerPrefs.GetInt("hook"));
 		var hook = GameObject.Find("hook(Clone)");
-		var fish = GameObject.Find("SmallFish");
-		fish.transform.position = Me.transform.position + Me.transform.rotation * new Vector3(0, 0, 4);
-		Commands.Do("wait 0.6");
+		var fish = Bring(all, "SmallFish");
+		fish.transform.position = Me.transform.position + Me.transform.rotation * new Vector3(0, 0, 2);
+		Commands.Do("wait 0.3");
 		Assert.True(hook == null);
 		Assert.Equal(Vector3.zero, fish.transform.localScale);
 	}
 
-	[Fact]
-	public void TheExitButtonLeavesForTheMenu()
+	[Theory]
+	[InlineData("focus false", 3)]
+	[InlineData("focus true", 1)]
+	[InlineData("click ExitButton", 1)]
+	public void RegainedFocusAndTheExitButtonLeaveTheRoomForTheMenu(string command, int scene)
 	{
 		Join();
-		Commands.Do("click ExitButton");
-		Assert.Equal(1, Application.loadedLevel);
-		Assert.False(PhotonNetwork.connected && PhotonNetwork.playerList.Length > 0);
+		Commands.Do(command);
+		Assert.Equal(scene, Application.loadedLevel);
+		Assert.Equal(scene == 3, PhotonNetwork.playerList.Length == 1);
+	}
+
+	[Fact]
+	public void AnotherPlayersFishIsEatenWhenSmallerAndEatsWhenBigger()
+	{
+		Join();
+		Commands.Do("join");
+		var other = GameObject.FindGameObjectWithTag("Oplayer");
+		Assert.False(other.GetComponent<PhotonView>().isMine);
+		Pg.size = 8;
+		SwimTo(GameObject.Find("food1"));
+		Commands.Do("wait 2.2");
+		Assert.Equal(2, Pg.type);
+		SwimTo(other);
+		Assert.True(other == null);
+		Assert.Equal(1, PlayerPrefs.GetInt("playerN"));
+		var big = PhotonNetwork.InstantiateAs(PhotonNetwork.playerList[1], "2Purple", new Vector3(2.6f, 17f, 8f), Quaternion.identity);
+		Commands.Do("wait 1.1");
+		var me = Me;
+		SwimTo(big);
+		Assert.True(me == null);
+		Assert.Equal("1Small(Clone)", Me.name);
+	}
+
+	[Fact]
+	public void TopScoreListsThePlayersAndTheFishWearsTheName()
+	{
+		Join();
+		Commands.Do("join");
+		SwimTo(GameObject.Find("food1"));
+		Commands.Do("wait 2");
+		Assert.Equal("ann", GameObject.Find("topn1").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("1", GameObject.Find("topsc1").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(1, PlayerPrefs.GetInt("tops"));
+		var label = Me.GetComponentInChildren<TextMesh>();
+		Assert.Equal("ann", label.text);
+		Assert.NotEqual(new Color(1, 1, 1, 1), label.color);
+	}
+
+	[Fact]
+	public void AnEmoteShowsOverTheFishForThreeSeconds()
+	{
+		Join();
+		var label = Me.GetComponentInChildren<TextMesh>();
+		Commands.Do("click nonButton");
+		Assert.Null(Me.transform.Find("non(Clone)"));
+		Commands.Do("click nonButton");
+		Assert.NotNull(Me.transform.Find("non(Clone)"));
+		Assert.Equal(0f, label.color.a);
+		Commands.Do("wait 3.1");
+		Assert.Null(Me.transform.Find("non(Clone)"));
+		Assert.Equal(1f, label.color.a);
+		Commands.Do("click smileButton");
+		Assert.NotNull(Me.transform.Find("smile(Clone)"));
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AMasterWithNoFishOrAStillOneIsReplacedByTheLocalPlayer(bool masterHasFish)
+	{
+		Join();
+		var p = PhotonNetwork.AddRemotePlayer();
+		if (masterHasFish) PhotonNetwork.InstantiateAs(p, "1Small", new Vector3(2.6f, 17f, -2f), Quaternion.identity);
+		PhotonNetwork.SetMasterClient(p);
+		var handler = GameObject.Find("OnlineHandler").GetComponent<OnlineHandler>();
+		Assert.False(handler.master);
+		Commands.Do("wait 4");
+		Assert.Equal(!masterHasFish, PhotonNetwork.isMasterClient);
+		Commands.Do("wait 3");
+		Assert.True(PhotonNetwork.isMasterClient && handler.master);
+		Assert.Equal(3, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void PassersByOldMinesAndDroppedFoodLeaveTheRoom()
+	{
+		Join();
+		var passer = GameObject.Find("NaturalFish");
+		Commands.Do("press food2 FFindex.setIndex");
+		Assert.Contains("recived i 2", World.Log);
+		Commands.Do("press food2 FFindex.destroyI");
+		Assert.Null(GameObject.Find("food2"));
+		Commands.Do("click MineButton");
+		var mine = GameObject.Find("mine(Clone)");
+		Commands.Do("wait 7");
+		Assert.True(passer == null);
+		Assert.NotNull(mine);
+		Commands.Do("wait 23");
+		Assert.True(mine == null);
 	}
 }

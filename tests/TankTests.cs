@@ -23,11 +23,18 @@ public class TankTests
 	static Material Skin(TankControl f) => f.GetComponentInChildren<SkinnedMeshRenderer>().material;
 	static string Press(string call) => Commands.Do("press TankMenu TankGameMenuButtons." + call);
 
-	static bool Until(Func<bool> ok, float seconds)
+	// Plays until ok (at most the given seconds), tapping away each mine as it comes (11 taps, before
+	// it is armed) so that only the rule under test decides which fish live, unless mines are the test.
+	static bool Until(Func<bool> ok, float seconds, bool clearMines = true)
 	{
-		for (int i = 0; i < seconds / Time.deltaTime && !ok(); i++) World.RunFrames(1);
+		for (int i = 0; i < seconds / Time.deltaTime && !ok(); i++)
+		{
+			for (GameObject m; clearMines && (m = GameObject.Find("Mine(Clone)")) != null;) TapOn(m);
+			World.RunFrames(1);
+		}
 		return ok();
 	}
+	static void Play(float seconds) => Until(() => false, seconds);
 
 	// A finger on the screen point over tank point (y, z) (the camera looks along -x: right is +z).
 	static string Touch(float y, float z)
@@ -37,6 +44,13 @@ public class TankTests
 		return Commands.Do(FormattableString.Invariant($"touch {Screen.width / 2f + (z - cam.z) * unit} {Screen.height / 2f + (y - cam.y) * unit}"));
 	}
 	static void Tap(float y, float z) { Touch(y, z); Commands.Do("release"); World.RunFrames(1); }
+	// A tap on an object: the finger (TankHandler sees it) and the object's OnMouseDown, in one tap.
+	static void TapOn(GameObject g)
+	{
+		Touch(g.transform.position.y, g.transform.position.z);
+		Commands.Do("click " + g.name);
+		Input.Release();
+	}
 
 	[Fact]
 	public void TapDropsFoodWhereTappedForItsPrice()
@@ -67,13 +81,13 @@ public class TankTests
 	public void HungryFishEatsTheFoodAndIsHealthyAgain()
 	{
 		var h = Load();
-		Commands.Do("wait 16");
+		Play(15.5f);
 		var hungry = Fish(0);
 		Assert.All(hungry, f => { Assert.False(f.eated); Assert.Equal(f.sick, Skin(f)); });
 		var at = hungry[0].transform.position;
-		Tap(at.y + 0.5f, at.z);
+		Tap(Math.Min(at.y + 0.5f, 21), at.z);
 		Assert.True(Until(() => hungry.Any(f => f.eated), 3));
-		var fed = hungry.Single(f => f.eated);
+		var fed = hungry.First(f => f.eated);
 		Assert.Equal(fed.healthy, Skin(fed));
 		Assert.Equal(0, fed.hungryDuration);
 		Assert.Empty(h.foodList);
@@ -87,7 +101,7 @@ public class TankTests
 		Assert.True(Until(() => (f = Fish(0).FirstOrDefault(x => x.hungryDuration > x.HungerTimeToDie)) != null, 50));
 		Assert.Equal(f.sick, Skin(f));
 		var fish = f.gameObject;
-		Commands.Do("wait 3.1");
+		Play(3.1f);
 		Assert.True(fish == null);
 		Assert.DoesNotContain(fish, h.allFishes);
 	}
@@ -102,7 +116,7 @@ public class TankTests
 		Assert.True(Until(() => medium.eated, 10));
 		Assert.Equal(medium.healthy, Skin(medium));
 		Assert.Equal(small - 1, h.smallFishList.Count);
-		Commands.Do("wait 1.6");
+		Play(1.6f);
 		Assert.Equal(small - 1, Fish(0).Length);
 		// Alive at royalTime, it turns royal and drops gold.
 		Assert.True(Until(() => medium.isRoyal, 25));
@@ -123,7 +137,7 @@ public class TankTests
 		Commands.Do("click " + coin.name);
 		Commands.Do("release");
 		Assert.Empty(Tagged("fishfood"));
-		Commands.Do("wait 0.6");
+		Play(0.6f);
 		Assert.True(coin == null);
 		Assert.Equal(score + value, h.Score);
 
@@ -144,16 +158,15 @@ public class TankTests
 	public void SharkEatsAFishAndDiesToTaps()
 	{
 		var h = Load();
-		Commands.Do("wait 55");
+		Assert.True(Until(() => h.EnemyIn, 70));
 		Press("CreateFish 0"); // a fresh fish
-		Assert.True(Until(() => h.EnemyIn, 10));
 		int score = h.Score, fishes = h.allFishes.Count;
 		Tap(20, 3.5f);
 		Assert.Empty(Tagged("fishfood")); // no food while the shark is in
 		Assert.Equal(score, h.Score);
 		var shark = GameObject.FindGameObjectWithTag("Oplayer");
 		Assert.True(Until(() => shark.GetComponentInChildren<Animator>().values.ContainsKey("eat"), 20));
-		Commands.Do("wait 1.5");
+		Play(1.5f);
 		Assert.Equal(fishes - 1, h.allFishes.Count);
 		for (int i = 0; i < 9; i++) Commands.Do("click Shark(Clone)");
 		Assert.True(h.EnemyIn);
@@ -169,7 +182,7 @@ public class TankTests
 	{
 		var h = Load();
 		GameObject mine = null;
-		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 17));
+		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 17, false));
 		Commands.Do("wait 1"); // armed
 		var fish = Fish(0)[0];
 		fish.transform.position = mine.transform.position;
@@ -179,12 +192,13 @@ public class TankTests
 		Commands.Do("wait 3.1");
 		Assert.True(fish == null);
 
-		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 16)); // the next one
-		for (int i = 0; i < 10; i++) Commands.Do("click Mine(Clone)");
+		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 16, false)); // the next one
+		for (int i = 0; i < 10; i++) TapOn(mine);
 		Assert.True(mine != null);
-		Assert.True(h.clickedCoin); // the tap on a mine drops no food
-		Commands.Do("click Mine(Clone)");
+		TapOn(mine);
+		World.RunFrames(1);
 		Assert.True(mine == null);
+		Assert.Empty(Tagged("fishfood")); // a tap on the mine drops no food
 	}
 
 	[Fact]

@@ -39,10 +39,11 @@ public static partial class Scenes
 		Obj("RateButton", 0, 0, 4, ui).Add<UIVoids>(u => u.rateApp = true);
 		Obj("menuScore", 0, 5, 0, ui).Add<TextMesh>().gameObject.Add<menuScore>();
 
-		// Play online and alone: root objects, since NetworkJoin keeps itself across scenes.
+		// Play online (a root object: NetworkJoin keeps itself across scenes) and alone (under UI, so it
+		// is not kept and the online button alone creates the fish).
 		var loading = World.Prefab(() => { var p = Obj("Loading"); p.Add<Text>(t => t.text = "Loading..."); p.Add<InsUiStart>(); return p; });
 		Obj("OnlineButton", 0, 3, -1).Add<NetworkJoin>(n => { n.isOffline = false; n.loading = loading; });
-		Obj("OfflineButton", 0, 3, 1).Add<NetworkJoin>(n => { n.isOffline = true; n.loading = loading; });
+		Obj("OfflineButton", 0, 3, 1, ui).Add<NetworkJoin>(n => { n.isOffline = true; n.loading = loading; });
 
 		// The fish the player steers in the menu.
 		Obj("MenuFish", 2.6f, 19, 3.5f).Add<MoveScript>(m => { m.isMenuScene = true; m.offsetmenu = 10; m.speed = 3; m.smooth = 0.95f; m.leftEdge = -6; m.rightEdge = 13; m.leftSpawn = 12; m.rightSpawn = -5; });

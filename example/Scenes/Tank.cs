@@ -21,8 +21,8 @@ public static partial class Scenes
 	{
 		var p = Obj(name, tag: "tankfish").Scale(scale);
 		p.Add<Rigidbody>(r => r.isKinematic = true);
-		p.Add<SphereCollider>(c => c.radius = 0.4f / scale);
-		p.Add<BoxCollider>(c => { c.isTrigger = true; c.size = Vector3.one * 0.9f / scale; });
+		p.Add<SphereCollider>(c => c.radius = 0.3f / scale);
+		p.Add<BoxCollider>(c => { c.isTrigger = true; c.size = Vector3.one * 0.4f / scale; });
 		var model = Obj("Model", 0, 0, 0, p);
 		model.Add<SkinnedMeshRenderer>(r => r.material = new Material(name + " healthy"));
 		model.Add<Animator>();
@@ -64,7 +64,7 @@ public static partial class Scenes
 			});
 		}
 		var explosion = World.Prefab(() => Obj("Explosion"));
-		var mine = World.Prefab(() => { var p = Obj("Mine").Scale(0.8f); p.Add<SphereCollider>(); p.Add<TankMine>(m => m.exp = explosion); return p; });
+		var mine = World.Prefab(() => { var p = Obj("Mine").Scale(0.6f); p.Add<SphereCollider>(); p.Add<TankMine>(m => m.exp = explosion); return p; });
 		var shark = World.Prefab(() =>
 		{
 			var p = Obj("Shark", tag: "Oplayer");

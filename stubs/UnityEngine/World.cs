@@ -234,10 +234,10 @@ namespace UnityEngine
 		internal static void Keep(Object obj)
 		{
 			var g = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (g != null) kept.Add(Root(g));
+			if (g == null) return;
+			if (g.transform.parent != null) Debug.Log("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+			else kept.Add(g);
 		}
-
-		static GameObject Root(GameObject g) { var t = g.transform; while (t.parent != null) t = t.parent; return t.gameObject; }
 
 		/// <summary>Whether a Destroy of g, or of an object above it, is due by the end of this frame.</summary>
 		internal static bool Dying(GameObject g) => doomed.Any(d => d.at <= Time.time + 1e-4f && d.obj is GameObject o && IsUnder(g, o));
