@@ -13,7 +13,7 @@ public class OnlineTests
 	static GameObject[] Join(string button = "OnlineButton")
 	{
 		Scenes.Start();
-		PlayerPrefs.SetString("namee", "ann"); Random.InitState(int.Parse(System.Environment.GetEnvironmentVariable("SEED") ?? "0"));
+		PlayerPrefs.SetString("namee", "ann");
 		Commands.Do("wait 1");
 		Commands.Do("click " + button);
 		Commands.Do("wait 3.5");

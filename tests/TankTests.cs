@@ -87,6 +87,7 @@ public class TankTests
 		var at = hungry[0].transform.position;
 		Tap(Math.Min(at.y + 0.5f, 21), at.z);
 		Assert.True(Until(() => hungry.Any(f => f.eated), 3));
+		World.RunFrames(1);
 		var fed = hungry.First(f => f.eated);
 		Assert.Equal(fed.healthy, Skin(fed));
 		Assert.Equal(0, fed.hungryDuration);
@@ -183,14 +184,19 @@ public class TankTests
 		var h = Load();
 		GameObject mine = null;
 		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 17, false));
-		Commands.Do("wait 1"); // armed
-		var fish = Fish(0)[0];
-		fish.transform.position = mine.transform.position;
-		World.RunFrames(1);
+		Until(() => mine == null, 0.75f, false); // armed after 0.7 s, unless a fish swam into it first
+		if (mine != null)
+		{
+			var far = Fish(0).OrderBy(f => (f.transform.position - mine.transform.position).magnitude).Last();
+			far.transform.position = mine.transform.position;
+			World.RunFrames(1);
+		}
 		Assert.True(mine == null);
 		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+		var fish = Tagged("tankfish").Where(g => g.GetComponent<TankMovment>().isDead).ToList();
+		Assert.NotEmpty(fish);
 		Commands.Do("wait 3.1");
-		Assert.True(fish == null);
+		Assert.All(fish, g => Assert.True(g == null));
 
 		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 16, false)); // the next one
 		for (int i = 0; i < 10; i++) TapOn(mine);
@@ -208,7 +214,7 @@ public class TankTests
 		Press("CreateFish 0");
 		Assert.Equal(100, h.Score);
 		var bought = GameObject.Find("SmallFish(Clone)");
-		Assert.InRange(bought.transform.position.z, -1.5f, 8.5f);
+		Assert.InRange(bought.transform.position.z, -1.6f, 8.6f); // LeftSide to RightSide
 		Press("CreateFish 1"); // 1000: too dear
 		Assert.Null(GameObject.Find("MediumFish(Clone)"));
 		Assert.Equal(100, h.Score);

@@ -11,8 +11,9 @@ public static partial class Scenes
 {
 	// The players' ten kinds in their order of growth: OnlinePG.type 1 to 10.
 	static readonly string[] onlineKinds = { "1Small", "9GreenYello", "2Purple", "8Bubble", "10Red", "4Shok", "3Green", "7Hammer", "6Willy", "5Blue" };
-	// The AI fish: prefab name, OnlineGrow.type, scale, speed.
-	static readonly (string name, int type, float scale, float speed)[] onlineAI = { ("SmallFish", 0, 0.3f, 1.6f), ("MediumFish", 3, 0.6f, 1.4f), ("BigFish", 6, 0.9f, 1.2f), ("SharkFish", 9, 1.3f, 1f) };
+	// The AI fish: name, OnlineGrow.type, scale, speed, and where the scene holds one.
+	static readonly (string name, int type, float scale, float speed, float y, float z)[] onlineAI =
+		{ ("SmallFish", 0, 0.3f, 1.6f, 17f, -3f), ("MediumFish", 3, 0.6f, 1.4f, 22.5f, 12f), ("BigFish", 6, 0.9f, 1.2f, 16f, 15f), ("SharkFish", 9, 1.3f, 1f, 23f, -8f) };
 
 	static void PhotonPrefabs()
 	{
@@ -116,10 +117,7 @@ public static partial class Scenes
 		}
 
 		// The room's own fish, bonuses and a fish passing by.
-		OnlineAI("SmallFish", 0, 0.3f, 1.6f, 2.6f, 17f, -3f);
-		OnlineAI("MediumFish", 3, 0.6f, 1.4f, 2.6f, 22.5f, 12f);
-		OnlineAI("BigFish", 6, 0.9f, 1.2f, 2.6f, 16f, 15f);
-		OnlineAI("SharkFish", 9, 1.3f, 1f, 2.6f, 23f, -8f);
+		foreach (var ai in onlineAI) OnlineAI(ai.name, ai.type, ai.scale, ai.speed, 2.6f, ai.y, ai.z);
 		OnlineBonus("SpeedBonus", "speedb", 2.6f, 18f, 1f);
 		OnlineBonus("MineBonus", "mineb", 2.6f, 21f, 7f);
 		OnlineBonus("HookBonus", "hookb", 2.6f, 17f, 10f);
@@ -134,7 +132,9 @@ public static partial class Scenes
 		cam.Add<CameraScript>(c => { c.one = bars[0]; c.two = bars[1]; c.three = bars[2]; c.four = bars[3]; c.five = bars[4]; c.six = bars[5]; c.seven = bars[6]; c.eight = bars[7]; c.nighn = bars[8]; c.ten = bars[9]; c.zstop = 6f; c.ystopdown = 17f; c.ystopup = 22f; c.speed = 0.5f; });
 		Obj("OnlineGameui").Add<OnlineGameui>();
 		var hud = Obj("Hud", 0, 0, 1, cam);
-		Obj("barButton", -1, 4.3f, 0, hud); Obj("pos1", -2, 4.3f, 0, hud); Obj("pos2", 2, 4.3f, 0, hud);
+		var bar = Obj("Bar", 0, 4.3f, 0, hud);
+		bar.transform.localEulerAngles = new Vector3(0f, 90f, 0f); // the size bar lies along world z, as OnlineGameui sets it
+		Obj("barButton", 0, 0, -6.1f, bar); Obj("pos1", 0, 0, -6.6f, bar); Obj("pos2", 0, 0, -5.6f, bar);
 		var mine = Tap("MineButton", -7, -4, hud);
 		mine.Add<OnlineUV>(u => u.mine = true);
 		Obj("mineNumber", 0, 0, 0, Obj("mineText", 0, -0.6f, 0, mine)).Add<TextMesh>().gameObject.Add<mineNumber>(n => { n.online = true; n.isMine = true; });
