@@ -13,7 +13,7 @@ public class TankTests
 		Scenes.Start();
 		Commands.Do("wait 1");
 		Commands.Do("load Tank");
-		UnityEngine.Random.InitState(int.Parse(Environment.GetEnvironmentVariable("TSEED") ?? "1")); // the tank's own draws, whatever the menu drew before
+		UnityEngine.Random.InitState(1); // the tank's own draws, whatever the menu drew before
 		World.RunFrames(1);
 		return TankHandler.instance;
 	}

@@ -363,7 +363,7 @@ namespace UnityEngine
 				if (t == typeof(MonoBehaviour)) continue;
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					bool serialized = engine || t == typeof(Behaviour) || f.IsPublic || f.IsDefined(typeof(SerializeField));
 					if (!serialized || !Serializable(f.FieldType)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
