@@ -40,8 +40,9 @@ public static partial class Scenes
 
 	static void Tank()
 	{
-		Obj("Main Camera", 10.3f, 19, 3.5f, tag: "MainCamera").Add<Camera>(c => c.orthographicSize = 4);
-		GameObject.Find("Main Camera").transform.rotation = Quaternion.Euler(0, -90, 0);
+		var cam = Obj("Main Camera", 10.3f, 19, 3.5f, tag: "MainCamera");
+		cam.transform.rotation = Quaternion.Euler(0, -90, 0);
+		cam.Add<Camera>(c => c.orthographicSize = 4);
 		Sounds(Obj("AudioObj"));
 
 		// The tank's bounds (TankMovment keeps fish inside), where fish look, and the side walls.
@@ -63,7 +64,7 @@ public static partial class Scenes
 				return p;
 			});
 		}
-		var explosion = World.Prefab(() => Obj("Explosion"));
+		var explosion = World.Prefab(() => { var p = Obj("Explosion"); p.Add<DestroyScript>(d => d.time = 1); return p; });
 		var mine = World.Prefab(() => { var p = Obj("Mine").Scale(0.6f); p.Add<SphereCollider>(); p.Add<TankMine>(m => m.exp = explosion); return p; });
 		var shark = World.Prefab(() =>
 		{
