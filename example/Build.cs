@@ -22,6 +22,15 @@ public static class Build
 		return c;
 	}
 
+	/// <summary>The Main Camera, looking along -x (screen right is +z, up is +y).</summary>
+	public static GameObject MainCamera(float x, float y, float z, float orthographicSize)
+	{
+		var cam = Obj("Main Camera", x, y, z, tag: "MainCamera");
+		cam.transform.eulerAngles = new Vector3(0f, -90f, 0f);
+		cam.Add<Camera>(c => c.orthographicSize = orthographicSize);
+		return cam;
+	}
+
 	public static GameObject Scale(this GameObject g, float s)
 	{
 		g.transform.localScale = new Vector3(s, s, s);

@@ -35,10 +35,8 @@ public static partial class Scenes
 
 	static void Game()
 	{
-		var cam = Build.Obj("Main Camera", 12.6f, 19.5f, 5f, tag: "MainCamera");
-		cam.transform.eulerAngles = new Vector3(0f, -90f, 0f);
-		cam.Add<Camera>(c => c.orthographicSize = 7f);
-		Build.Obj("AudioObj").Add<AudioSource>().gameObject.Add<Audio>(a => { a.clickSound = new AudioClip("click"); a.eatenSound = new AudioClip("eaten"); a.collectSound = new AudioClip("collect"); a.mineSound = new AudioClip("mine"); a.hookSound = new AudioClip("hook"); });
+		Build.MainCamera(12.6f, 19.5f, 5f, 7f);
+		Sounds(Build.Obj("AudioObj"));
 
 		// the player's fish, and the kinds it becomes
 		Player("Fish", 0, 19f, 5f, false);

@@ -101,7 +101,7 @@ public static partial class Scenes
 		h.Add<PhotonView>();
 		h.Add<OnlineHandler>(o => { o.foodobj = "food"; o.smallobj = "SmallFish"; o.mediumboj = "MediumFish"; o.bigobj = "BigFish"; o.sharkobj = "SharkFish"; o.waitTime = 9f; });
 		h.Add<FishSpawner>(); h.Add<TopScore>();
-		Obj("AudioObj").Add<AudioSource>().gameObject.Add<Audio>(a => { a.clickSound = new AudioClip("click"); a.eatenSound = new AudioClip("eaten"); a.collectSound = new AudioClip("collect"); a.mineSound = new AudioClip("mine"); a.hookSound = new AudioClip("hook"); });
+		Sounds(Obj("AudioObj"));
 		Obj("Look", 30f, 19.5f, 3.5f);
 		Obj("left", 2.6f, 19.5f, -11f, tag: "left");
 		Obj("right", 2.6f, 19.5f, 18f, tag: "right");
@@ -124,9 +124,7 @@ public static partial class Scenes
 		Obj("NaturalFish", 2.6f, 24.5f, -5f).Add<Rigidbody>().gameObject.Add<PhotonView>().gameObject.Add<NaturalFOnline>(n => { n.smallFish = true; n.speed = 2f; });
 
 		// The camera, its ten bars (the kind now) and the buttons and labels on it (local x is world +z).
-		var cam = Obj("Main Camera", 12.6f, 19.5f, 3.5f, tag: "MainCamera");
-		cam.transform.eulerAngles = new Vector3(0f, -90f, 0f);
-		cam.Add<Camera>(c => c.orthographicSize = 5f);
+		var cam = MainCamera(12.6f, 19.5f, 3.5f, 5f);
 		var bars = new GameObject[10];
 		for (int i = 0; i < 10; i++) bars[i] = Obj("bar" + (i + 1), 0, 4.5f, 1, cam);
 		cam.Add<CameraScript>(c => { c.one = bars[0]; c.two = bars[1]; c.three = bars[2]; c.four = bars[3]; c.five = bars[4]; c.six = bars[5]; c.seven = bars[6]; c.eight = bars[7]; c.nighn = bars[8]; c.ten = bars[9]; c.zstop = 6f; c.ystopdown = 17f; c.ystopup = 22f; c.speed = 0.5f; });

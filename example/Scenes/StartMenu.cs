@@ -16,9 +16,7 @@ public static partial class Scenes
 
 	static void MainMenu()
 	{
-		var cam = Obj("Main Camera", 12.6f, 19, 3.5f, tag: "MainCamera");
-		cam.transform.rotation = Quaternion.Euler(0, -90, 0);
-		cam.Add<Camera>(c => c.orthographicSize = 5);
+		MainCamera(12.6f, 19, 3.5f, 5);
 		Sounds(Obj("AudioObj"));
 		Sounds(Obj("Sounds"));
 		var canvas = Obj("Canvas");

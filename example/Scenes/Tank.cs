@@ -40,9 +40,7 @@ public static partial class Scenes
 
 	static void Tank()
 	{
-		var cam = Obj("Main Camera", 10.3f, 19, 3.5f, tag: "MainCamera");
-		cam.transform.rotation = Quaternion.Euler(0, -90, 0);
-		cam.Add<Camera>(c => c.orthographicSize = 4);
+		MainCamera(10.3f, 19, 3.5f, 4);
 		Sounds(Obj("AudioObj"));
 
 		// The tank's bounds (TankMovment keeps fish inside), where fish look, and the side walls.
