@@ -78,15 +78,15 @@ namespace UnityEngine
 				if (body.gameObject.activeInHierarchy && body.velocity != Vector3.zero) body.transform.position += body.velocity * Time.deltaTime;
 
 			var all = World.Live().SelectMany(g => g.components.OfType<Collider>()).Where(Alive).ToList();
-			var spheres = all.Select(c => (c, at: c.transform.position + c.transform.rotation * Vector3.Scale(c.center, c.transform.lossyScale), r: c.Reach(c.transform.lossyScale))).ToList();
+			var spheres = all.Select(c => (c, at: c.transform.position + c.transform.rotation * Vector3.Scale(c.center, c.transform.lossyScale), r: c.Reach(c.transform.lossyScale), body: c.attachedRigidbody != null)).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < spheres.Count; i++)
 				for (int j = i + 1; j < spheres.Count; j++)
 				{
-					var (a, pa, ra) = spheres[i];
-					var (b, pb, rb) = spheres[j];
+					var (a, pa, ra, bodyA) = spheres[i];
+					var (b, pb, rb, bodyB) = spheres[j];
+					if (!bodyA && !bodyB) continue;
 					if (a.gameObject == b.gameObject || Related(a.transform, b.transform)) continue;
-					if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
 					if ((pa - pb).magnitude <= ra + rb) now.Add((a, b));
 				}
 			foreach (var p in touching.Where(p => !now.Contains(p)).ToList())
