@@ -39,7 +39,7 @@ public static class Commands
 				return "";
 			case "join":
 				var p = PhotonNetwork.AddRemotePlayer();
-				if (p == null) return "not in a room";
+				if (p == null) return PhotonNetwork.roomFull ? "the room is full" : "not in a room";
 				var fish = PhotonNetwork.InstantiateAs(p, "1Small", new Vector3(2.6f, 20f, 5f), Quaternion.identity);
 				World.RunFrames(1);
 				return "player " + p.ID + " joined with " + (fish == null ? "no fish" : fish.name);
@@ -63,6 +63,7 @@ public static class Commands
 	{
 		var g = GameObject.Find(name);
 		if (g == null) return "no " + name;
+		World.StartPending();
 		act(g);
 		World.RunFrames(1);
 		return "";

@@ -1,12 +1,17 @@
 // The start: does Unity's part. It builds the game's scenes in code (no scene files), registered in
 // build order, registers the Photon prefabs, loads scene 0 and runs the game while it reads typed
-// commands, one a line, from standard input.
+// commands, one a line, from standard input. PlayerPrefs are kept between starts in one file in the
+// user's local application-data folder, loaded before scene 0 and written when the input ends.
 using System;
+using System.IO;
+using UnityEngine;
 
 public static class Program
 {
 	public static void Main(string[] args)
 	{
+		string prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "fish-aquarium", "playerprefs.txt");
+		World.OnReset += () => PlayerPrefs.Load(prefs);
 		Scenes.Start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -14,5 +19,6 @@ public static class Program
 			string answer = Commands.Do(line);
 			if (answer.Length > 0) Console.WriteLine(answer);
 		}
+		PlayerPrefs.Save(prefs);
 	}
 }

@@ -47,6 +47,27 @@ public class LibraryTests
 		Assert.Equal(red, Gizmos.color);
 	}
 
+	[Theory]
+	[InlineData(-1f, 30f + 720f * 0.12f)]
+	[InlineData(1f, 30f - 720f * 0.12f + 360f)]
+	public void SpinButtonSpinsTwoTurnsTowardTheSideClickedThenFinishes(float x, float after)
+	{
+		World.Reset();
+		var spin = new GameObject("Spin").AddComponent<SpinButtonController>();
+		spin.transform.localEulerAngles = new Vector3(0f, 30f, 0f);
+		int finished = 0;
+		spin.OnSpinFinish += () => finished++;
+		World.RunFrames(1);
+		spin.OnClickRecived(new Vector3(x, 0f, 0f));
+		World.RunFrames(6);
+		Assert.Equal(after, spin.transform.localEulerAngles.y, 1);
+		World.RunFrames(44);
+		Assert.Equal(0, finished);
+		World.RunFrames(10);
+		Assert.Equal(1, finished);
+		Assert.Equal(30f, spin.transform.localEulerAngles.y, 1);
+	}
+
 	[Fact]
 	public void TestingSetsAndReloadsThePrefsReplaysTheLerpAndLogsIn()
 	{

@@ -1,5 +1,6 @@
 // The Start and MainMenu scenes (jobs 1 to 14, and TDGAME of job 15), run through the start as a player would.
 using System;
+using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using Soomla.Store;
@@ -86,6 +87,37 @@ public class MenuTests
 		Launch();
 		Do("click TankButton");
 		Assert.Equal(4, Application.loadedLevel);
+		Do("click BackButton"); // straight after the load: the script has started before the tap
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
+	// The start keeps the prefs in a file between starts: the second start neither seeds nor shows the tutorial.
+	[Fact]
+	public void Job1_TheStartKeepsThePrefsBetweenStarts()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), was = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+		var output = Console.Out;
+		Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);
+		string Start(string input)
+		{
+			var o = new StringWriter();
+			Console.SetIn(new StringReader(input)); Console.SetOut(o);
+			Program.Main(new string[0]);
+			return o.ToString();
+		}
+		try
+		{
+			Start("wait 1\nclick MuteButton\npress Tutorial TutorialScript.never\nclick PlayButton\nwait 11\ntouch 229 394\nwait 2\nrelease\nwait 1\n");
+			string again = Start("wait 1\nprefs score mute tut started\nlist\n");
+			Assert.Contains("score=12 mute=1 tut=1 started=1", again);
+			Assert.DoesNotContain("Tutorial", again);
+		}
+		finally
+		{
+			Console.SetOut(output); Console.SetIn(new StringReader(""));
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", was);
+			Directory.Delete(dir, true);
+		}
 	}
 
 	[Fact]

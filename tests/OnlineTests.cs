@@ -55,6 +55,9 @@ public class OnlineTests
 		Assert.Equal("1Small(Clone)", Assert.Single(mine).name);
 		Assert.True(mine[0].GetComponent<PhotonView>().isMine);
 		Assert.Null(GameObject.Find("OnlineButton"));
+		for (int i = 0; i < 4; i++) Commands.Do("join"); // a room takes five players; offline mode has no others
+		Assert.Equal(alone ? "not in a room" : "the room is full", Commands.Do("join"));
+		Assert.Equal(alone ? 1 : 5, PhotonNetwork.playerList.Length);
 	}
 
 	[Fact]
@@ -141,6 +144,7 @@ public class OnlineTests
 		Commands.Do("wait 3");
 		Assert.InRange(cam.position.z - me.position.z, -0.1f, 0.1f);
 		Assert.Equal(12.6f, cam.position.x, 3);
+		Assert.True(GameObject.Find("Rays").transform.rotation == me.rotation); // LookScript turns with the fish
 	}
 
 	[Fact]

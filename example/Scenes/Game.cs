@@ -89,6 +89,5 @@ public static partial class Scenes
 		var star = Build.Obj("Starfish", 0f, 13f, -2f).Scale(0.5f);
 		star.Add<SpinMe>(s => { s.speed = 30f; s.updown = true; s.upamount = 0.3f; s.upspeed = 0.3f; });
 		Build.Obj("Sparkle", 0f, 1f, 0f, star).SetActive(false);
-		Build.Obj("Rays", -5f, 26f, 5f).Add<LookScript>();
 	}
 }

@@ -103,6 +103,7 @@ public static partial class Scenes
 		h.Add<FishSpawner>(); h.Add<TopScore>();
 		Sounds(Obj("AudioObj"));
 		Obj("Look", 30f, 19.5f, 3.5f);
+		Obj("Rays", -5f, 26f, 5f).Add<LookScript>();
 		Obj("left", 2.6f, 19.5f, -11f, tag: "left");
 		Obj("right", 2.6f, 19.5f, 18f, tag: "right");
 

@@ -88,7 +88,7 @@ public static class PhotonNetwork
 	static readonly PhotonPlayer local = new PhotonPlayer { ID = -1, isLocal = true };
 	static readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
 	static bool online, inRoom, offline, roomOpen, joining, connecting;
-	static int nextPlayerId = 1, nextViewId = 1;
+	static int nextPlayerId = 1, nextViewId = 1, maxPlayers;
 	static PhotonPlayer spawnOwner;
 
 	// A view wakes inside Instantiate: it takes the owner being spawned and a new view id.
@@ -176,6 +176,7 @@ public static class PhotonNetwork
 		if (!connected || inRoom || joining) { Debug.LogError("CreateRoom failed: not on the master server, or a join is under way"); return false; }
 		if (offline) { Enter(); return true; }
 		joining = true;
+		maxPlayers = options == null ? 0 : options.maxPlayers;
 		World.Later(() => { joining = false; roomOpen = true; Enter(); });
 		return true;
 	}
@@ -241,10 +242,13 @@ public static class PhotonNetwork
 		return true;
 	}
 
-	/// <summary>For the host: another player (another phone) joins the room.</summary>
+	/// <summary>For the host: whether the room holds its maxPlayers (0 is no limit), so the server refuses another player.</summary>
+	public static bool roomFull => inRoom && maxPlayers > 0 && players.Count >= maxPlayers;
+
+	/// <summary>For the host: another player (another phone) joins the online room, unless it is full.</summary>
 	public static PhotonPlayer AddRemotePlayer()
 	{
-		if (!inRoom) return null;
+		if (!inRoom || offline || roomFull) return null;
 		var p = new PhotonPlayer { ID = nextPlayerId++ };
 		players.Add(p);
 		World.Broadcast("OnPhotonPlayerConnected", p);

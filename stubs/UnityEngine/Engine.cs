@@ -1,6 +1,6 @@
 // Stand-in for Unity's engine services that the game's scripts call: Time, Input, Camera, Screen,
-// Application, PlayerPrefs (in memory), Random, Debug, Gizmos (recorded), WWW (a real HTTP GET),
-// yield instructions and Resources. The host sets the screen, the touches and the prefabs. Not Unity.
+// Application, PlayerPrefs (in memory; the host may load and save them to a file), Random, Debug,
+// Gizmos (recorded), WWW (a real HTTP GET), yield instructions and Resources. The host sets the screen, the touches and the prefabs. Not Unity.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -80,6 +80,26 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static void SetString(string key, string value) => values[key] = value;
 		public static void DeleteAll() => values.Clear();
+
+		/// <summary>For the host: adds the values kept in the file, one "key, i or s, value" a line split by tabs.</summary>
+		public static void Load(string file)
+		{
+			if (!System.IO.File.Exists(file)) return;
+			foreach (var line in System.IO.File.ReadAllLines(file))
+			{
+				var p = line.Split('\t', 3);
+				if (p.Length == 3) values[p[0]] = p[1] == "i" ? int.Parse(p[2]) : p[2];
+			}
+		}
+
+		/// <summary>For the host: writes every value to the file, as Load reads them.</summary>
+		public static void Save(string file)
+		{
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+			var lines = new List<string>();
+			foreach (var kv in values) lines.Add(kv.Key + "\t" + (kv.Value is int ? "i" : "s") + "\t" + kv.Value);
+			System.IO.File.WriteAllLines(file, lines);
+		}
 	}
 
 	public static class Random

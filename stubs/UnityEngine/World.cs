@@ -80,8 +80,7 @@ namespace UnityEngine
 			var now = later.ToList();
 			later.Clear();
 			now.ForEach(a => a());
-			foreach (var mb in Scripts().Where(m => m.awoken && !m.started && m.enabled).ToList())
-				if (!mb.destroyed && !mb.started && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
+			StartPending();
 			foreach (var mb in Scripts().Where(m => m.started && m.enabled).ToList())
 				if (!mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "Update");
 			foreach (var inv in invokes.Where(v => v.at <= Time.time + 1e-4f).ToList())
@@ -100,6 +99,13 @@ namespace UnityEngine
 				Kill(d.obj);
 			}
 			if (pendingLoad >= 0) { int l = pendingLoad; pendingLoad = -1; LoadNow(l); }
+		}
+
+		/// <summary>Runs the Starts still due; the host calls it before a tap, as Unity starts scripts before input reaches them.</summary>
+		public static void StartPending()
+		{
+			foreach (var mb in Scripts().Where(m => m.awoken && !m.started && m.enabled).ToList())
+				if (!mb.destroyed && !mb.started && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
 		}
 
 		static IEnumerable<MonoBehaviour> Scripts() => Live().SelectMany(g => g.components).OfType<MonoBehaviour>();
