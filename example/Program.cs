@@ -11,8 +11,10 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		string prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "fish-aquarium", "playerprefs.txt");
-		World.OnReset += () => PlayerPrefs.Load(prefs);
+		Action load = () => PlayerPrefs.Load(prefs);
+		World.OnReset += load; // only this start's reset loads the file
 		Scenes.Start();
+		World.OnReset -= load;
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

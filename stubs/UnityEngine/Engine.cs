@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine services that the game's scripts call: Time, Input, Camera, Screen,
 // Application, PlayerPrefs (in memory; the host may load and save them to a file), Random, Debug,
-// Gizmos (recorded), WWW (a real HTTP GET), yield instructions and Resources. The host sets the screen, the touches and the prefabs. Not Unity.
+// Gizmos (recorded), WWW (a real HTTP GET), yield instructions and Resources. The host sets the
+// screen, the touches and the prefabs. Not Unity.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
