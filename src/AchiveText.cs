@@ -55,7 +55,7 @@ public class AchiveText:MonoBehaviour
 
 	void getReward()
 	{
-		if(max<=N)
+		if(max<=N && A<6)
 		{
 			canReward=true;
 		}
@@ -143,7 +143,7 @@ public class AchiveText:MonoBehaviour
 				CA++;
 				int score = PlayerPrefs.GetInt ("score");
 				score += CA * 300;
-					int recS=A*300;
+					int recS=CA*300;
 				PlayerPrefs.SetInt ("score",score);	
 				PlayerPrefs.SetInt("recS",recS);
 				GameObject Pop=Instantiate(PopReward,PopReward.transform.position,PopReward.transform.rotation);

@@ -182,7 +182,7 @@ public class FishLookAt:Photon.MonoBehaviour
 			if(PhotonNetwork.isMasterClient)
 			{
 				//if have no target and if it is bigger than your look at it a lock on
-				if(collider.gameObject.tag=="Ome" || collider.gameObject.tag=="Oplayer" && tempFish==null)
+				if((collider.gameObject.tag=="Ome" || collider.gameObject.tag=="Oplayer") && tempFish==null)
 				{
 					OnlinePG OnlinePG=collider.gameObject.GetComponent<OnlinePG>();
 					if(OnlinePG.proof==false)

@@ -25,6 +25,7 @@ public class GrowScript : MonoBehaviour
 	public bool ismine;
 	Audio aa;
 	bool gotFood;
+	bool dead;
 
 	// Use this for initialization
 	void Start () 
@@ -68,8 +69,9 @@ public class GrowScript : MonoBehaviour
 
 	public void killedd()
 	{
-		if (!proof)
+		if (!proof && !dead)
 		{
+			dead = true;
 			int Rz = Random.Range(-4, 11);
 			int Ry = Random.Range(16, 23);
 			if (ismine && !isStatic)
@@ -306,12 +308,11 @@ public class GrowScript : MonoBehaviour
 					{
 						aa.eaten ();
 					}
-
-				}
-				if (ismine && !isStatic) {
-					int fishN = PlayerPrefs.GetInt ("fishN");
-					fishN++;
-					PlayerPrefs.SetInt ("fishN",fishN);
+					if (ismine && !isStatic) {
+						int fishN = PlayerPrefs.GetInt ("fishN");
+						fishN++;
+						PlayerPrefs.SetInt ("fishN",fishN);
+					}
 				}
 			}
 			if (shark) 

@@ -64,6 +64,7 @@ public class MoveScript : MonoBehaviour {
 								HS.fish = gameObject;
 							} else {
 								Destroy (gameObject);
+								return;
 							}
 						}
 					}

@@ -41,7 +41,7 @@ public class NaturalFOnline : Photon.MonoBehaviour {
 	}
 	void Update () {
 
-        if (bigFish == false || shark == false)
+        if (bigFish == false && shark == false)
         {
 
             if (master == true)

@@ -33,7 +33,6 @@ public class NetScore : MonoBehaviour
         {
             string name = PlayerPrefs.GetString("namee");
             sendscore(0, name, tops);
-            PlayerPrefs.SetInt("tops", 0);
         }
     }
     public void gettop(int i)
@@ -56,6 +55,10 @@ public class NetScore : MonoBehaviour
         // this is the function taking care of the transfer of variables to the php script. Its using the WWW class that lets us transfer data 
         WWW www = new WWW(send);
         yield return www;
+        if (www.error == null)
+        {
+            PlayerPrefs.SetInt("tops", 0);
+        }
     }
     public void testtt(bool i)
     {
@@ -112,6 +115,8 @@ public class NetScore : MonoBehaviour
         }
         else
         {
+            scoresstring.Clear();
+            scoresint.Clear();
             if (hs_get.text.Contains("-"))
             {
                 int stringlength = hs_get.text.Length;
@@ -183,7 +188,8 @@ public class NetScore : MonoBehaviour
                 }
                 int nameint = System.Convert.ToInt32(nameid);
                 nameint--;
-                txt.text = "" + scoresstring[nameint];
+                if (nameint < scoresstring.Count)
+                    txt.text = "" + scoresstring[nameint];
 
             }
             foreach (GameObject txtobj in topscore)
@@ -200,7 +206,8 @@ public class NetScore : MonoBehaviour
                 }
                 int nameint = System.Convert.ToInt32(nameid);
                 nameint--;
-                txt.text = "" + scoresint[nameint];
+                if (nameint < scoresint.Count)
+                    txt.text = "" + scoresint[nameint];
 
             }
         }

@@ -31,7 +31,7 @@ public class NetworkJoin : Photon.MonoBehaviour
 	}
     void reconnect()
     {
-        PhotonNetwork.ConnectUsingSettings("0.0.1");
+        PhotonNetwork.ConnectUsingSettings("0.0.2");
     }
     void OnFailedToConnectToPhoton(){
         connected = false;
@@ -73,7 +73,7 @@ public class NetworkJoin : Photon.MonoBehaviour
         {
             if (PhotonNetwork.connected == false)
             {
-                PhotonNetwork.ConnectUsingSettings("0.0.1");
+                PhotonNetwork.ConnectUsingSettings("0.0.2");
             }
         }
         else
@@ -145,7 +145,7 @@ public class NetworkJoin : Photon.MonoBehaviour
 
         playerFish = "1Small";
         
-        PhotonNetwork.Instantiate(playerFish, new Vector3(2.6f, Ry, Rz), new Quaternion(0f,0f,0f,0f), 0);
+        PhotonNetwork.Instantiate(playerFish, new Vector3(2.6f, Ry, Rz), Quaternion.identity, 0);
         Destroy(gameObject);
 
 	}

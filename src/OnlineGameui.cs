@@ -54,7 +54,7 @@ public class OnlineGameui : Photon.MonoBehaviour {
         {
             int Rz = Random.Range(-4, 11);
             int Ry = Random.Range(16, 23);
-            PhotonNetwork.Instantiate("1Small", new Vector3(2.6f, Ry, Rz), new Quaternion(0f, 0f, 0f, 0f), 0);
+            PhotonNetwork.Instantiate("1Small", new Vector3(2.6f, Ry, Rz), Quaternion.identity, 0);
         }
         else
         {

@@ -341,7 +341,7 @@ public class OnlineHandler : Photon.MonoBehaviour {
         }
         if (PhotonNetwork.isMasterClient)
         {
-            PhotonNetwork.InstantiateSceneObject(bonusS, new Vector3(2.6f, Ry, Rz), new Quaternion(0f, 0f, 0f, 0f), 0, null);
+            PhotonNetwork.InstantiateSceneObject(bonusS, new Vector3(2.6f, Ry, Rz), Quaternion.identity, 0, null);
             StartCoroutine(bonus(0.5f));
         }
     }
@@ -416,7 +416,7 @@ public class OnlineHandler : Photon.MonoBehaviour {
 
     void OnApplicationFocus(bool pauseStatus)
     {
-        if (pauseStatus == true)
+        if (pauseStatus == false)
         {
             PhotonNetwork.Disconnect();
             Application.LoadLevel("MainMenu");

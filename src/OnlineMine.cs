@@ -51,7 +51,6 @@ public class OnlineMine : Photon.MonoBehaviour {
     public void destroymine()
     {
 
-        Instantiate(exp, transform.position, exp.transform.rotation);
         PhotonNetwork.Destroy(gameObject);
     }
 

@@ -191,7 +191,8 @@ public class OnlineMove : Photon.MonoBehaviour
 	[PunRPC]
 	public void smilee(int i)
 	{
-		color = txt.color;
+		if(txt.color.a>0f)
+			color = txt.color;
 		if(smallfish)
 		{
 			smilepos1 = new Vector3(0.5f,3f,0f);

@@ -105,7 +105,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		proof=true;
 		Invoke("setproof",1f);
 
-		Invoke ("getaa", 1f);
+		getaa ();
 		if (photonView.isMine) 
 		{		
 			MainCamera = GameObject.FindGameObjectWithTag("MainCamera");
@@ -252,7 +252,7 @@ public class OnlinePG : Photon.MonoBehaviour
 	{
 		int x = Random.Range(-4,11);
 		int y = Random.Range(16,23);
-		PhotonNetwork.Instantiate("1Small",new Vector3(3.5f,y,x),new Quaternion(0f,0f,0f,0f) , 0);
+		PhotonNetwork.Instantiate("1Small",new Vector3(3.5f,y,x),Quaternion.identity , 0);
 		if(photonView.isMine)
 			cmscript.fishout();
 		PhotonNetwork.Destroy(gameObject);
@@ -421,7 +421,7 @@ public class OnlinePG : Photon.MonoBehaviour
 			}
 		}
 		
-		if(collider.gameObject.tag=="Oplayer")
+		if(collider.gameObject.tag=="Oplayer" && gameObject.tag=="Ome")
 		{
 			OnlinePG opg = collider.gameObject.GetComponent<OnlinePG>();
 			if(type>opg.type)

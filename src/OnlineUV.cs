@@ -167,6 +167,7 @@ public class OnlineUV : Photon.MonoBehaviour
 			transform.localScale = Vector3.Lerp(target, source, (Time.time - startTime) / overTime);
 			yield return null;
 		}
+		transform.localScale = source;
 		yield return null;
 		lerping=false;
 	}

@@ -46,7 +46,7 @@ public class SpinButtonController : MonoBehaviour {
 			transform.localEulerAngles = new Vector3(0, yAxis, 0);
 			yield return null; 
 		}
-		if (OnSpinFinish != null) {
+		if (OnSpinFinish != null && spinCount == mSpinCount) {
 			OnSpinFinish();
 		}
 	}

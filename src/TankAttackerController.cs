@@ -63,6 +63,7 @@ public class TankAttackerController : MonoBehaviour {
 			{
 					int randomFish = Random.Range(0, TankHandler.instance.allFishes.Count);
 					Target = TankHandler.instance.allFishes[randomFish];
+					StartCoroutine (fastSpeedset ());
 			}
 		}
 		else

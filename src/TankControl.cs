@@ -123,7 +123,7 @@ public class TankControl : MonoBehaviour {
 				}
 				if(TankHandler.instance.foodList.Count>0)
 				{
-					int food = Random.Range(0,(TankHandler.instance.foodList.Count - 1));
+					int food = Random.Range(0,TankHandler.instance.foodList.Count);
 					thisObj = TankHandler.instance.foodList[(food)];
 					
 				}
@@ -141,7 +141,7 @@ public class TankControl : MonoBehaviour {
 				
 				if(TankHandler.instance.smallFishList.Count>0)
 				{
-					int prey = Random.Range(0,(TankHandler.instance.smallFishList.Count - 1));
+					int prey = Random.Range(0,TankHandler.instance.smallFishList.Count);
 					thisObj = TankHandler.instance.smallFishList[(prey)];
 				
 				}
@@ -157,7 +157,7 @@ public class TankControl : MonoBehaviour {
 				}
 				if(TankHandler.instance.medFishList.Count > 0)
 				{
-					int food = Random.Range(0,(TankHandler.instance.medFishList.Count - 1));
+					int food = Random.Range(0,TankHandler.instance.medFishList.Count);
 					thisObj = TankHandler.instance.medFishList[(food)];
 				
 				}
@@ -233,6 +233,8 @@ public class TankControl : MonoBehaviour {
 	{
 		TankHandler.instance.EnemyEnter -= EnemyEnter;
 		TankHandler.instance.EnemyExit -= EnemyExit;
+		if(isRoyal)
+			TankHandler.instance.FoodDrop -= FoodDrop;
 		
 		if(TankHandler.instance.allFishes.Count > 0 && TankHandler.instance.allFishes.Contains(this.gameObject))
 			TankHandler.instance.allFishes.Remove(this.gameObject);
@@ -260,7 +262,7 @@ public class TankControl : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		if(isRoyal)
 		{
-			if(GetComponentInChildren<SkinnedMeshRenderer>().material != royal)
+			if(GetComponentInChildren<SkinnedMeshRenderer>().sharedMaterial != royal)
 				setRoyal();
 		}
 		else

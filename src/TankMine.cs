@@ -56,7 +56,8 @@ public class TankMine : MonoBehaviour {
 			{
 		
 			TankControl animalGetAtt = collider.gameObject.GetComponent<TankControl>();
-			animalGetAtt.StartCoroutine(animalGetAtt.DeadAnimation());
+			if(animalGetAtt != null)
+				animalGetAtt.StartCoroutine(animalGetAtt.DeadAnimation());
 			}
 			Instantiate(exp, transform.position, exp.transform.rotation);
 			Destroy(this.gameObject);

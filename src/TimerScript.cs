@@ -64,7 +64,7 @@ public class TimerScript : MonoBehaviour {
     void checkttimead()
     {
 
-        if (hourI > savedhourad && onlyoncead==0)
+        if (yearI == savedYearad && monthI == savedmonthad && dayI == saveddayad && hourI > savedhourad && onlyoncead==0)
         {
             settimead();
             onlyoncead = 1;

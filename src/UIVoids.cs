@@ -96,7 +96,10 @@ public class UIVoids : MonoBehaviour {
 			Instantiate(Trophy,Trophy.transform.position, Trophy.transform.rotation);
 		}
 		if (NameChange) {
-			StartCoroutine (lerpScale (0f));
+			if (!lerping) {
+				lerping=true;
+				StartCoroutine (lerpScale (0f));
+			}
 			aa.click();
 			insinput();
 		}
@@ -190,7 +193,7 @@ public class UIVoids : MonoBehaviour {
 			
 			yield return null;
 		}
-		
+		transform.localScale = source;
 		yield return null;
 		lerping = false;
 	}

@@ -76,11 +76,13 @@ public class GameTests
 		Put(Handler.smallobj, 19f, Me.transform.position.z + 2f);
 		Do("wait 0.5");
 		Assert.True(GameObject.Find("Fish") == null);
-		// both fish called it eaten: two come back, and the second steered destroys itself
-		Assert.Equal(2, World.Live().Count(g => g.name == "smallfishs(Clone)"));
+		Assert.Equal(1, World.Live().Count(g => g.name == "smallfishs(Clone)")); // eaten once, though both fish saw it
 		TouchAt(20f, 5f); Do("wait 0.1"); Do("release");
 		var me = Me;
+		UnityEngine.Object.Instantiate(GameObject.Find("smallfishs")); // a second fish steered after it destroys itself
+		TouchAt(20f, 5f); Do("wait 0.1"); Do("release");
 		Assert.Equal(1, World.Live().Count(g => g.name == "smallfishs(Clone)"));
+		Assert.Same(me.gameObject, GameObject.Find("MineButton").GetComponent<UIVoids>().player);
 		Put(Handler.smallobj, me.transform.position.y, me.transform.position.z + 1.5f);
 		Do("wait 1");
 		Assert.True(me != null && me.proof);

@@ -170,6 +170,11 @@ public class MenuTests
 		Assert.Null(Find("PopReward(Clone)"));
 		Do("press FoodText AchiveText.rewardVoid"); Do("press PlayerText AchiveText.rewardVoid");
 		Assert.Equal(310, Pref("score"));
+		Do("click TrophyClose"); // past the last tier: the sixth is unlocked once
+		Set("playerN", 300); Set("playerA", 5); Set("playerCA", 5);
+		Do("click AchievementsButton");
+		Assert.Equal(6, Pref("playerA"));
+		Assert.True(Get<UnityEngine.UI.Button>("PlayerButton").interactable);
 	}
 
 	[Fact]
@@ -222,9 +227,9 @@ public class MenuTests
 	public void Job12_DailyGiftRefillsTheFreeMinesAndHooks()
 	{
 		var now = DateTime.UtcNow;
-		void Visit(int year, int hour, int bm, int bh)
+		void Visit(int year, int hour, int bm, int bh, int day = 0)
 		{
-			Set("yearad", year); Set("monthad", now.Month); Set("dayad", now.Day); Set("hourad", hour); Set("bm", bm); Set("bh", bh);
+			Set("yearad", year); Set("monthad", now.Month); Set("dayad", now.Day - day); Set("hourad", hour); Set("bm", bm); Set("bh", bh);
 			Do("load MainMenu"); Do("wait 1.1");
 		}
 		Launch();
@@ -234,6 +239,8 @@ public class MenuTests
 		Assert.Equal((3, 5, now.Hour), (Pref("bm"), Pref("bh"), Pref("hourad")));
 		Visit(now.Year, now.Hour, 1, 0); // the same hour
 		Assert.Equal((1, 0), (Pref("bm"), Pref("bh")));
+		Visit(now.Year, now.Hour - 1, 1, 0, day: 1); // a new day, an hour later
+		Assert.Equal((5, 5), (Pref("bm"), Pref("bh")));
 	}
 
 	[Fact]

@@ -73,6 +73,10 @@ public class OnlineTests
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.True(PhotonNetwork.offlineMode);
 		Assert.NotNull(Me);
+		Commands.Do("load MainMenu"); Commands.Do("wait 0.1"); // fails again, then the server is back
+		PhotonNetwork.unreachable = false;
+		Commands.Do("wait 2");
+		Assert.Contains("Photon: connected (0.0.2)", World.Log); // the retry keeps the first try's version
 	}
 
 	[Fact]
@@ -126,6 +130,8 @@ public class OnlineTests
 		Assert.True(me == null);
 		Assert.Equal("1Small(Clone)", Me.name);
 		Assert.Equal(0, Pg.size);
+		SwimTo(GameObject.Find("food1")); // in its first second
+		Assert.Equal(1, PlayerPrefs.GetInt("foodN"));
 	}
 
 	[Fact]
@@ -226,10 +232,10 @@ public class OnlineTests
 	}
 
 	[Theory]
-	[InlineData("focus false", 3)]
-	[InlineData("focus true", 1)]
+	[InlineData("focus false", 1)]
+	[InlineData("focus true", 3)]
 	[InlineData("click ExitButton", 1)]
-	public void RegainedFocusAndTheExitButtonLeaveTheRoomForTheMenu(string command, int scene)
+	public void LostFocusAndTheExitButtonLeaveTheRoomForTheMenu(string command, int scene)
 	{
 		Join();
 		Commands.Do(command);
@@ -257,6 +263,11 @@ public class OnlineTests
 		SwimTo(big);
 		Assert.True(me == null);
 		Assert.Equal("1Small(Clone)", Me.name);
+		var prey = PhotonNetwork.InstantiateAs(PhotonNetwork.playerList[1], "1Small", new Vector3(2.6f, 17f, -2f), Quaternion.identity);
+		Commands.Do("wait 1.1"); // two other players meet: their own phones settle it
+		prey.transform.position = big.transform.position;
+		World.RunFrames(2);
+		Assert.True(prey != null && big != null);
 	}
 
 	[Fact]

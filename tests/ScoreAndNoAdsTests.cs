@@ -71,15 +71,23 @@ public class ScoreAndNoAdsTests
 		Assert.Equal("500 ", GameObject.Find("score1").GetComponent<Text>().text);
 		Assert.Equal("p9 ", GameObject.Find("name2").GetComponent<Text>().text);
 		Assert.Equal("1 ", GameObject.Find("score10").GetComponent<Text>().text);
+
+		using (var http = new HttpClient()) http.GetStringAsync(url + "addscore.php?index=0&name=bo&score=900").Wait();
+		Commands.Do("press NetScore NetScore.gettop 0"); // a second fetch shows the new list
+		Commands.Do("wait 1");
+		Assert.Equal("bo ", GameObject.Find("name1").GetComponent<Text>().text);
+		Assert.Equal("ann ", GameObject.Find("name2").GetComponent<Text>().text);
 	}
 
 	[Fact]
 	public void WithNoServerTheErrorIsPrinted()
 	{
 		Scenes.Start();
+		PlayerPrefs.SetInt("tops", 500);
 		MenuNetScore("http://localhost:" + FreePort() + "/unity_test/");
 		Commands.Do("press NetScore NetScore.gettop 0");
 		Commands.Do("wait 1");
+		Assert.Equal(500, PlayerPrefs.GetInt("tops")); // kept until it is sent
 		Assert.Contains(World.Log, l => l.StartsWith("There was an error getting the high score"));
 		Assert.DoesNotContain(World.Log, l => l.Contains("Exception"));
 	}

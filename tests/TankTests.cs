@@ -160,15 +160,19 @@ public class TankTests
 	{
 		var h = Load();
 		Assert.True(Until(() => h.EnemyIn, 70));
-		Press("CreateFish 0"); // a fresh fish
-		int score = h.Score, fishes = h.allFishes.Count;
+		var shark = GameObject.FindGameObjectWithTag("Oplayer");
+		foreach (var f in Tagged("tankfish")) UnityEngine.Object.Destroy(f);
+		Assert.True(Until(() => World.Log.Contains("Error: No Fishes Left"), 2)); // an empty tank stops it
+		Assert.Equal(0, shark.GetComponent<TankAttackerController>().speed);
+		Press("CreateFish 0"); // a fresh fish: it hunts again
+		Assert.True(Until(() => shark.GetComponent<TankAttackerController>().speed > 0, 0.5f));
+		int score = h.Score;
 		Tap(20, 3.5f);
 		Assert.Empty(Tagged("fishfood")); // no food while the shark is in
 		Assert.Equal(score, h.Score);
-		var shark = GameObject.FindGameObjectWithTag("Oplayer");
 		Assert.True(Until(() => shark.GetComponentInChildren<Animator>().values.ContainsKey("eat"), 20));
 		Play(1.5f);
-		Assert.Equal(fishes - 1, h.allFishes.Count);
+		Assert.Empty(h.allFishes);
 		for (int i = 0; i < 9; i++) Commands.Do("click Shark(Clone)");
 		Assert.True(h.EnemyIn);
 		Commands.Do("click Shark(Clone)");
@@ -205,6 +209,13 @@ public class TankTests
 		World.RunFrames(1);
 		Assert.True(mine == null);
 		Assert.Empty(Tagged("fishfood")); // a tap on the mine drops no food
+
+		Assert.True(Until(() => (mine = GameObject.Find("Mine(Clone)")) != null, 16, false));
+		Until(() => mine == null, 0.75f, false);
+		mine.transform.position = GameObject.Find("TankCrab").transform.position; // armed, it meets the crab
+		World.RunFrames(1);
+		Assert.True(mine == null);
+		Assert.DoesNotContain(World.Log, l => l.Contains("Exception"));
 	}
 
 	[Fact]

@@ -25,6 +25,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
+		public Material sharedMaterial => material;
 	}
 
 	public class SkinnedMeshRenderer : Renderer { }
