@@ -16,14 +16,14 @@ public class AchiveText:MonoBehaviour
 	private TextMesh txt;
 	public Button btn;
 	private bool canReward;
-	private Audio aa;
+	private Audio sounds;
 	private bool recollect;
 	// Use this for initialization
 
 
 	void Start () {
-		GameObject tempObj=GameObject.Find("AudioObj");
-		aa=tempObj.GetComponent<Audio>();
+		GameObject audioObj=GameObject.Find("AudioObj");
+		sounds=audioObj.GetComponent<Audio>();
 		txt=gameObject.GetComponent<TextMesh>();
 		if(food)
 		{
@@ -128,7 +128,7 @@ public class AchiveText:MonoBehaviour
 	public void rewardVoid()
 	{
 		if(btn.interactable){
-			aa.click();
+			sounds.click();
 			if(!recollect)
 			{
 				int score = PlayerPrefs.GetInt ("score");

@@ -7,7 +7,7 @@ public class ChartBoostStarter : MonoBehaviour {
     private bool unityadready = false;
     private bool chartboostready = false;
     private UnityEngine.Advertisements.ShowOptions options;
-    private Audio aa;
+    private Audio sounds;
     void OnEnable()
     {
         Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
@@ -16,8 +16,8 @@ public class ChartBoostStarter : MonoBehaviour {
     }
     // Use this for initialization
     void Start () {
-        GameObject AA = GameObject.Find("AudioObj");
-        aa = AA.GetComponent<Audio>();
+        GameObject audioObj = GameObject.Find("AudioObj");
+        sounds = audioObj.GetComponent<Audio>();
       
         options = new UnityEngine.Advertisements.ShowOptions();
         options.resultCallback = AdCallackhandler;
@@ -43,7 +43,7 @@ public class ChartBoostStarter : MonoBehaviour {
     }
 
   public void OnMouseDown (){
-        aa.click();
+        sounds.click();
         if (chartboostready)
         {
             Chartboost.showRewardedVideo(CBLocation.Default);

@@ -23,7 +23,7 @@ public class GrowScript : MonoBehaviour
 	public float sharkHealth;
 	public int score;
 	public bool ismine;
-	Audio aa;
+	Audio sounds;
 	bool gotFood;
 	bool dead;
 
@@ -54,8 +54,8 @@ public class GrowScript : MonoBehaviour
 	{
 		if (ismine) 
 		{
-			GameObject audioo = GameObject.Find ("AudioObj");
-			aa = audioo.GetComponent<Audio>();
+			GameObject audioObj = GameObject.Find ("AudioObj");
+			sounds = audioObj.GetComponent<Audio>();
 			GameObject[] inttexts = GameObject.FindGameObjectsWithTag ("uiscore");
 			foreach (GameObject inttext in inttexts) {
 				TextMesh txt = inttext.GetComponent<TextMesh> ();
@@ -79,9 +79,9 @@ public class GrowScript : MonoBehaviour
 				smallobj = GameObject.Find ("smallfishs");
 				Instantiate(smallobj, new Vector3(2.6f, Ry, Rz), transform.rotation);
 			}
-			if (aa != null) 
+			if (sounds != null) 
 			{
-				aa.eaten ();
+				sounds.eaten ();
 			}
 			Destroy (gameObject);
 
@@ -162,8 +162,8 @@ public class GrowScript : MonoBehaviour
 	{
 		if (collider.gameObject.tag == "fishfood") {
 			if (ismine) {
-				if (aa != null) {
-					aa.collect ();
+				if (sounds != null) {
+					sounds.collect ();
 				}
 				int fishN = PlayerPrefs.GetInt ("foodN");
 				fishN++;
@@ -184,8 +184,8 @@ public class GrowScript : MonoBehaviour
 					cgs.killed = true;
 					cgs.killedd ();
 					canGrow = true;
-					if (aa != null) {
-						aa.eaten ();
+					if (sounds != null) {
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");
@@ -210,8 +210,8 @@ public class GrowScript : MonoBehaviour
 						cgs.killed = true;
 						cgs.killedd ();
 						canGrow = true;
-						if (aa != null) {
-							aa.eaten ();
+						if (sounds != null) {
+							sounds.eaten ();
 						}
 						if (ismine && !isStatic) {
 							int fishN = PlayerPrefs.GetInt ("fishN");
@@ -240,8 +240,8 @@ public class GrowScript : MonoBehaviour
 				cgs.killed = true;
 				canGrow=true;
 					cgs.killedd ();
-					if (aa != null) {
-						aa.eaten ();
+					if (sounds != null) {
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");
@@ -259,8 +259,8 @@ public class GrowScript : MonoBehaviour
 						cgs.killed = true;
 						cgs.killedd ();
 						canGrow = true;
-						if (aa != null) {
-							aa.eaten ();
+						if (sounds != null) {
+							sounds.eaten ();
 						}
 						if (ismine && !isStatic) {
 							int fishN = PlayerPrefs.GetInt ("fishN");
@@ -288,9 +288,9 @@ public class GrowScript : MonoBehaviour
 					cgs.killed = true;
 					canGrow=true;
 					cgs.killedd ();
-					if (aa != null) 
+					if (sounds != null) 
 					{
-						aa.eaten ();
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");
@@ -304,9 +304,9 @@ public class GrowScript : MonoBehaviour
 					cgs.killed = true;
 					canGrow=true;
 					cgs.killedd ();
-					if (aa != null) 
+					if (sounds != null) 
 					{
-						aa.eaten ();
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");
@@ -324,8 +324,8 @@ public class GrowScript : MonoBehaviour
 						cgs.killed = true;
 						cgs.killedd ();
 						canGrow = true;
-						if (aa != null) {
-							aa.eaten ();
+						if (sounds != null) {
+							sounds.eaten ();
 						}
 						if (ismine && !isStatic) {
 							int fishN = PlayerPrefs.GetInt ("fishN");
@@ -353,8 +353,8 @@ public class GrowScript : MonoBehaviour
 					cgs.killed = true;
 					canGrow=true;
 					cgs.killedd ();
-					if (aa != null) {
-						aa.eaten ();
+					if (sounds != null) {
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");
@@ -367,8 +367,8 @@ public class GrowScript : MonoBehaviour
 					cgs.killed = true;
 					canGrow=true;
 					cgs.killedd ();
-					if (aa != null) {
-						aa.eaten ();
+					if (sounds != null) {
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");
@@ -382,8 +382,8 @@ public class GrowScript : MonoBehaviour
 					canGrow=true;
 					sharkHealth++;
 					cgs.killedd ();
-					if (aa != null) {
-						aa.eaten ();
+					if (sounds != null) {
+						sounds.eaten ();
 					}
 					if (ismine && !isStatic) {
 						int fishN = PlayerPrefs.GetInt ("fishN");

@@ -5,11 +5,11 @@ private int count = 0;
 private int counttwo = 0;
 private int countfour = 0;
 	private int countone;
-  private Audio aa;
+  private Audio sounds;
 
 	public void resetb()
 	{
-      aa.click();
+      sounds.click();
 		count = 0;
 		counttwo = 0;
 		countfour =0;
@@ -40,14 +40,14 @@ private int countfour = 0;
 
 	public void checkb()
 	{
-        aa.click();
+        sounds.click();
 		if (count == 999999 && countfour == 2 && counttwo == 2 && countone == 2) {
 			giveReward ();
 		}
 	}
 	public void oneb()
 	{
-        aa.click();
+        sounds.click();
 		count++;
 		countone++;
 		if (count == 6) {
@@ -56,46 +56,46 @@ private int countfour = 0;
 	}
 	public void twob()
 	{
-        aa.click();
+        sounds.click();
 		counttwo++;
 		count++;
 		
 	}
 	public void threeb()
 	{
-        aa.click();
+        sounds.click();
 		count += 10;
 	}
 	public void fourb()
 	{
-        aa.click();
+        sounds.click();
 		countfour++;
 		count++;
 	}
 
 	void Start () {
     ChartboostSDK.Chartboost.cacheMoreApps (ChartboostSDK.CBLocation.Default);
-    GameObject AA = GameObject.Find("Sounds");
-    aa = AA.GetComponent<Audio>();
+    GameObject soundsObj = GameObject.Find("Sounds");
+    sounds = soundsObj.GetComponent<Audio>();
 	}
 
 
 	public void exit () {
-    aa.click();
+    sounds.click();
       GameObject gm = GameObject.FindGameObjectWithTag ("moregames");
 
 		Destroy (gm);
 	
 	}
 	public void facebookpage () {
-    aa.click();
+    sounds.click();
 		Application.OpenURL ("fb://page/000000000000000");
 	
 	}
 
 
 	public void moregames () {
-    aa.click();
+    sounds.click();
 		
 		ChartboostSDK.Chartboost.showMoreApps (ChartboostSDK.CBLocation.Default);
 	}

@@ -8,7 +8,7 @@ public class NetworkJoin : Photon.MonoBehaviour
     private bool connected;
     public GameObject loading;
     private string playerFish = "smallfish";
-    private Audio aa;
+    private Audio sounds;
     public bool isOffline;
     
 
@@ -16,8 +16,8 @@ public class NetworkJoin : Photon.MonoBehaviour
 	{
         PhotonNetwork.BackgroundTimeout = 5f;
         PhotonNetwork.offlineMode = false;
-        GameObject aua = GameObject.Find("AudioObj");
-        aa = aua.GetComponent<Audio>();
+        GameObject audioObj = GameObject.Find("AudioObj");
+        sounds = audioObj.GetComponent<Audio>();
         if (PhotonNetwork.connected == false && isOffline == false) 
             {
                 PhotonNetwork.ConnectUsingSettings("0.0.2");
@@ -80,7 +80,7 @@ public class NetworkJoin : Photon.MonoBehaviour
         {
             PhotonNetwork.Disconnect();
         }
-        aa.click();
+        sounds.click();
         Instantiate(loading, loading.transform.position, loading.transform.rotation);
         Invoke("startGame", 3);
 

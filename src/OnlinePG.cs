@@ -20,7 +20,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		private Vector3 smallGrow = new Vector3(0.0075f,0.0075f,0.0075f);
 		private Vector3 BigGrow = new Vector3(0.01f,0.01f,0.01f);
 
-		private Audio aa;
+		private Audio sounds;
 
 		private bool canGrow = false;
 
@@ -64,8 +64,8 @@ public class OnlinePG : Photon.MonoBehaviour
 	{
 		fishsp= GameObject.Find("OnlineHandler").GetComponent<FishSpawner>();
 		tops= GameObject.Find("OnlineHandler").GetComponent<TopScore>();
-		GameObject aaa = GameObject.Find("AudioObj");
-		aa= aaa.GetComponent<Audio>();
+		GameObject audioObj = GameObject.Find("AudioObj");
+		sounds= audioObj.GetComponent<Audio>();
 	}
 
 	private IEnumerator fixme(int a)
@@ -99,8 +99,8 @@ public class OnlinePG : Photon.MonoBehaviour
 
 		playerid = photonView.owner.ID;
 
-		GameObject aaa = GameObject.Find("AudioObj");
-		aa= aaa.GetComponent<Audio>();
+		GameObject audioObj = GameObject.Find("AudioObj");
+		sounds= audioObj.GetComponent<Audio>();
 
 		proof=true;
 		Invoke("setproof",1f);
@@ -146,9 +146,9 @@ public class OnlinePG : Photon.MonoBehaviour
 
 		if(type=="fishN" || type=="playerN" )
 		{
-			if(aa!=null)
+			if(sounds!=null)
 			{
-			aa.eaten();
+			sounds.eaten();
 			}
 		}
 		size=size+3;
@@ -167,9 +167,9 @@ public class OnlinePG : Photon.MonoBehaviour
 		
 		if(type=="fishN" || type=="playerN" )
 		{
-			if(aa!=null)
+			if(sounds!=null)
 			{
-				aa.eaten();
+				sounds.eaten();
 			}
 		}
 		size=size+1;
@@ -217,7 +217,7 @@ public class OnlinePG : Photon.MonoBehaviour
 	{
 		if(!proof)
 		{
-		aa.eaten();
+		sounds.eaten();
 
 			
 		if(photonView.isMine)
@@ -370,9 +370,9 @@ public class OnlinePG : Photon.MonoBehaviour
 
 			if(collider.gameObject.tag=="fishfood")
 			{
-				if(aa!=null)
+				if(sounds!=null)
 				{
-					aa.collect();
+					sounds.collect();
 				}
 				Growme2("foodN");
 
@@ -435,18 +435,18 @@ public class OnlinePG : Photon.MonoBehaviour
 				{
 					Growme2("playerN");
 				}
-				if(aa!=null)
+				if(sounds!=null)
 				{
-				aa.eaten();
+				sounds.eaten();
 				}
 			}
 			
 			if(type<opg.type)
 			{
 				killed();
-				if(aa!=null)
+				if(sounds!=null)
 				{
-				aa.eaten();
+				sounds.eaten();
 				}
 			}
 		}

@@ -13,7 +13,7 @@ public class OnlineUV : Photon.MonoBehaviour
 	private string minee = "mine";
 	private string hooke = "hook";
 
-	private Audio aa;
+	private Audio sounds;
 
 	public GameObject player;
 
@@ -37,8 +37,8 @@ public class OnlineUV : Photon.MonoBehaviour
 		if(topscore)
 		anime = gameObject.GetComponent<Animator>();
 
-		GameObject aaa = GameObject.Find("AudioObj");
-		aa= aaa.GetComponent<Audio>();
+		GameObject audioObj = GameObject.Find("AudioObj");
+		sounds= audioObj.GetComponent<Audio>();
 
 		if(mine)
 		{
@@ -79,7 +79,7 @@ public class OnlineUV : Photon.MonoBehaviour
 
 		if(exit)
 		{
-			aa.click();
+			sounds.click();
 
 			PhotonNetwork.Disconnect();
 			Application.LoadLevel ("MainMenu");
@@ -93,7 +93,7 @@ public class OnlineUV : Photon.MonoBehaviour
 			cooldown=true;
 			Invoke("setcoolback",1f);
 			startlerping();
-				aa.mine();
+				sounds.mine();
 			bm--;
 			PlayerPrefs.SetInt("bm",bm);
 			PhotonNetwork.Instantiate(minee,player.transform.position,player.transform.rotation,0);
@@ -103,7 +103,7 @@ public class OnlineUV : Photon.MonoBehaviour
 				cooldown=true;
 				Invoke("setcoolback",1f);
 				startlerping();
-				aa.mine();
+				sounds.mine();
 				mineN--;
 				PlayerPrefs.SetInt("mine",mineN);
 				PhotonNetwork.Instantiate(minee,player.transform.position,player.transform.rotation,0);
@@ -118,7 +118,7 @@ public class OnlineUV : Photon.MonoBehaviour
 				cooldown=true;
 				Invoke("setcoolback",1f);
 				startlerping();
-				aa.hook();
+				sounds.hook();
 				bh--;
 				PlayerPrefs.SetInt("bh",bh);
 				PhotonNetwork.Instantiate(hooke,player.transform.position,player.transform.rotation,0);
@@ -129,7 +129,7 @@ public class OnlineUV : Photon.MonoBehaviour
 				cooldown=true;
 				Invoke("setcoolback",1f);
 				startlerping();
-				aa.hook();
+				sounds.hook();
 				mineN--;
 				PlayerPrefs.SetInt("hook",mineN);
 				PhotonNetwork.Instantiate(hooke,player.transform.position,player.transform.rotation,0);

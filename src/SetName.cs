@@ -11,8 +11,8 @@ public class SetName : MonoBehaviour
     }
     public void nameset()
     {
-        GameObject audioo = GameObject.Find("AudioObj");
-        Audio audio = audioo.GetComponent<Audio>();
+        GameObject audioObj = GameObject.Find("AudioObj");
+        Audio audio = audioObj.GetComponent<Audio>();
         audio.click();
 
         PlayerPrefs.SetString("namee", ir.roomname);

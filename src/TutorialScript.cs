@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class TutorialScript : MonoBehaviour {
 	int tut;
-	Audio aa;
+	Audio sounds;
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject audio = GameObject.Find ("AudioObj");
-		aa = audio.GetComponent<Audio>();
+		GameObject audioObj = GameObject.Find ("AudioObj");
+		sounds = audioObj.GetComponent<Audio>();
 		tut = PlayerPrefs.GetInt("tut");
 		if (tut == 1) {
 			Destroy (gameObject);
@@ -15,12 +15,12 @@ public class TutorialScript : MonoBehaviour {
 	}
 	public void ok()
 	{
-		aa.click ();
+		sounds.click ();
 		Destroy (gameObject);
 	}
 	public void never()
 	{
-		aa.click ();
+		sounds.click ();
 		PlayerPrefs.SetInt("tut",1);
 		Destroy (gameObject);
 	}

@@ -30,7 +30,7 @@ public class UIVoids : MonoBehaviour {
 	private float overTime = 0.2f;
 	private bool lerping=false;
 	private Animator ui;
-	private Audio aa;
+	private Audio sounds;
 
 	public GameObject ss;
 	public GameObject Trophy;
@@ -40,12 +40,12 @@ public class UIVoids : MonoBehaviour {
 		if (moreGames) {
 			Chartboost.cacheMoreApps (CBLocation.Default);
 		}
-		GameObject o=GameObject.Find("AudioObj");
-		aa = o.GetComponent<Audio>();
+		GameObject audioObj=GameObject.Find("AudioObj");
+		sounds = audioObj.GetComponent<Audio>();
 
 		if (setAnim) {
-			GameObject ooo=GameObject.Find ("UI");
-			ui=ooo.GetComponent<Animator>();
+			GameObject uiObj=GameObject.Find ("UI");
+			ui=uiObj.GetComponent<Animator>();
 		}
 		if (mine) {
 			mineN=PlayerPrefs.GetInt ("mine");
@@ -69,30 +69,30 @@ public class UIVoids : MonoBehaviour {
 	void OnMouseDown(){
 		if (rateApp) {
 			if(Time.time-ratetime>2f){
-			aa.click ();
+			sounds.click ();
 			ratetime=Time.time;
 			Debug.Log("clicked appstore");
 			SoomlaProfile.OpenAppRatingPage();
 			}
 		}
 		if (moreGames) {
-			aa.click ();
+			sounds.click ();
 			Chartboost.showMoreApps (CBLocation.Default);
 		}
 		if (facebookBtn) {
-			aa.click ();
+			sounds.click ();
 			Application.OpenURL("fb://page/100000000000000");
 		}
 		if (destroy) {
-			aa.click();
+			sounds.click();
 			Destroy(this.gameObject);
 		}
 		if (destroyparent) {
-			aa.click();
+			sounds.click();
 			Destroy(transform.parent.gameObject);
 		}
 		if (Achivments) {
-			aa.click();
+			sounds.click();
 			Instantiate(Trophy,Trophy.transform.position, Trophy.transform.rotation);
 		}
 		if (NameChange) {
@@ -100,11 +100,11 @@ public class UIVoids : MonoBehaviour {
 				lerping=true;
 				StartCoroutine (lerpScale (0f));
 			}
-			aa.click();
+			sounds.click();
 			insinput();
 		}
 		if (changeScene) {
-			aa.click ();
+			sounds.click ();
 			if (setAnim) {
 				ui.SetInteger("exit",2);
 				Invoke ("delayChange", 1f);
@@ -117,8 +117,8 @@ public class UIVoids : MonoBehaviour {
 				lerping=true;
 				StartCoroutine (lerpScale (0f));
 			}
-			aa.click();
-			aa.muteButton();
+			sounds.click();
+			sounds.muteButton();
 		}
 		if (mine && player!=null) {
 			if (!lerping) {
@@ -126,7 +126,7 @@ public class UIVoids : MonoBehaviour {
 				StartCoroutine (lerpScale (0f));
 			}
 			if(mineN>0){
-				aa.mine();
+				sounds.mine();
 				mineN-=1;
 				PlayerPrefs.SetInt ("mine", mineN);
 				Instantiate(mineobj, player.transform.position, mineobj.transform.rotation);
@@ -138,7 +138,7 @@ public class UIVoids : MonoBehaviour {
 				StartCoroutine (lerpScale (0f));
 			}
 			if(mineN>0){
-				aa.hook();
+				sounds.hook();
 				mineN-=1;
 				PlayerPrefs.SetInt ("hook", mineN);
 				Instantiate(mineobj, player.transform.position, player.transform.rotation);
@@ -147,7 +147,7 @@ public class UIVoids : MonoBehaviour {
 		if (buyHook) {
 			mineN=PlayerPrefs.GetInt ("score");
 			if(mineN>=250){
-				aa.click();
+				sounds.click();
 				mineN-=250;
 				int k=PlayerPrefs.GetInt ("hook");
 				k=k+1;
@@ -162,7 +162,7 @@ public class UIVoids : MonoBehaviour {
 		if (buyMine) {
 			mineN=PlayerPrefs.GetInt ("score");
 			if(mineN>=100){
-				aa.click();
+				sounds.click();
 				mineN-=100;
 				int k=PlayerPrefs.GetInt ("mine");
 				k=k+1;

@@ -19,7 +19,7 @@ namespace Soomla.Store.Example {
 
 		bool ready;
 		public int newscore;
-		Audio aa;
+		Audio sounds;
 		int noadscheck;
 		public GameObject noadsobj;
 		
@@ -28,8 +28,8 @@ namespace Soomla.Store.Example {
 
 			noadscheck = PlayerPrefs.GetInt ("noads");
 			starttime = Time.time;
-			GameObject aObj = GameObject.Find ("AudioObj");
-			aa = aObj.GetComponent<Audio>();
+			GameObject audioObj = GameObject.Find ("AudioObj");
+			sounds = audioObj.GetComponent<Audio>();
 
 		}
 		
@@ -79,7 +79,7 @@ namespace Soomla.Store.Example {
 		
 		public void buy5000sugar () {
 						if (ready ){
-				aa.click();
+				sounds.click();
 			ssu.buy5000asugar ();
 			}
 
@@ -119,9 +119,9 @@ namespace Soomla.Store.Example {
 		}
 
 		public void InsNoads () {
-			GameObject aObj = GameObject.Find ("AudioObj");
-			Audio aa = aObj.GetComponent<Audio>();
-			aa.click();
+			GameObject audioObj = GameObject.Find ("AudioObj");
+			Audio sounds = audioObj.GetComponent<Audio>();
+			sounds.click();
 			Instantiate (noadsobj, noadsobj.transform.position, noadsobj.transform.rotation);
 		}
 	}

@@ -7,18 +7,18 @@ namespace Soomla.Store.Example
 		public bool restore = false;
 		public bool noads = false;
 		GameObject voids;
-		global::Audio aa;
+		global::Audio sounds;
 		ShopVoidHandler svh;
 		// Use this for initialization
 		void Start () {
-			GameObject o=GameObject.Find("AudioObj");
-			aa = o.GetComponent<global::Audio>();
+			GameObject audioObj=GameObject.Find("AudioObj");
+			sounds = audioObj.GetComponent<global::Audio>();
 			voids=GameObject.Find("ShopVoidHandler");
 			svh=voids.GetComponent<ShopVoidHandler>();
 		}
 
 		void OnMouseDown(){
-			aa.click();
+			sounds.click();
 			if(noads){
 				svh.noads();
 			}
