@@ -20,7 +20,7 @@ public class ChartBoostStarter : MonoBehaviour {
         sounds = audioObj.GetComponent<Audio>();
       
         options = new UnityEngine.Advertisements.ShowOptions();
-        options.resultCallback = AdCallackhandler;
+        options.resultCallback = AdCallbackHandler;
      
 
 
@@ -54,9 +54,9 @@ public class ChartBoostStarter : MonoBehaviour {
         }
   }
 
-    void AdCallackhandler(UnityEngine.Advertisements.ShowResult resault)
+    void AdCallbackHandler(UnityEngine.Advertisements.ShowResult result)
     {
-        switch (resault)
+        switch (result)
         {
             case UnityEngine.Advertisements.ShowResult.Finished:
                 Debug.LogError("unity ads finished");

@@ -113,9 +113,9 @@ public class FacebookHandler : ConsoleBase {
         if (FB.IsLoggedIn)
         {
            
-            Vector3 vv = LBtrans.position;
-           vv.y = 1000;
-            LBtrans.position = vv;
+            Vector3 pos = LBtrans.position;
+           pos.y = 1000;
+            LBtrans.position = pos;
         }
             if (FB.IsInitialized)
             {

@@ -27,7 +27,7 @@ public class FishLookAt:Photon.MonoBehaviour
 	//right and left target to end
 	public GameObject rightT;
 	public GameObject leftT;
-	private Transform tttt;
+	private Transform targetFish;
 
 	private Transform end;
 	public bool smallFish;
@@ -134,7 +134,7 @@ public class FishLookAt:Photon.MonoBehaviour
 			//look and move to target(bigger fish or player)
 			if(haveTarget )
 			{
-				lerpRot(tttt);
+				lerpRot(targetFish);
 			}else
 			{
 				lerpRot(end);
@@ -157,9 +157,9 @@ public class FishLookAt:Photon.MonoBehaviour
 			{
 				if(transform.position.x!=2.6f)
 				{
-					Vector3 movvv=transform.position;
-					movvv.x=2.6f;
-					transform.position=movvv;
+					Vector3 pos=transform.position;
+					pos.x=2.6f;
+					transform.position=pos;
 				}
 				
 			}
@@ -189,7 +189,7 @@ public class FishLookAt:Photon.MonoBehaviour
 					{
 						if(type>OnlinePG.type && can==true){
 							haveTarget=true;
-							tttt=collider.gameObject.transform;
+							targetFish=collider.gameObject.transform;
 							tempFish=collider.gameObject;
 							StartCoroutine(checknull(0));
 						}

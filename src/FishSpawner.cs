@@ -55,42 +55,42 @@ public class FishSpawner:MonoBehaviour
 		capsule.enabled=true;
 
 	}
-	public void Spawnbonus(GameObject fish)
+	public void Spawnbonus(GameObject bonus)
 	{
-		StartCoroutine(spawnbb(fish));
+		StartCoroutine(spawnbb(bonus));
 	}
-	IEnumerator spawnbb(GameObject fish)
+	IEnumerator spawnbb(GameObject bonus)
 	{
-		SphereCollider sphere=fish.GetComponent<SphereCollider>();
+		SphereCollider sphere=bonus.GetComponent<SphereCollider>();
 		sphere.enabled=false;
-		Animator anim=fish.GetComponent<Animator>();
+		Animator anim=bonus.GetComponent<Animator>();
 		
-		Vector3 pos=fish.transform.parent.position;
+		Vector3 pos=bonus.transform.parent.position;
 		pos.y=100;
-		fish.transform.parent.position=pos;
+		bonus.transform.parent.position=pos;
 		yield return new WaitForSeconds(5.0f);
 		sphere.enabled=true;
 		anim.SetInteger("collect",-1);
 		int r=UnityEngine.Random.Range(0,spawnb.Count);
-		fish.transform.parent.position=spawnb[r].transform.position;
+		bonus.transform.parent.position=spawnb[r].transform.position;
 	}
-	public void Spawnfood(GameObject fish)
+	public void Spawnfood(GameObject food)
 	{
-		StartCoroutine(spawnff(fish));
+		StartCoroutine(spawnff(food));
 	}
-	IEnumerator spawnff(GameObject fish)
+	IEnumerator spawnff(GameObject food)
 	{
-		Rigidbody body=fish.GetComponent<Rigidbody>();
+		Rigidbody body=food.GetComponent<Rigidbody>();
 		body.isKinematic=true;
-		SphereCollider sphere=fish.GetComponent<SphereCollider>();
+		SphereCollider sphere=food.GetComponent<SphereCollider>();
 		sphere.enabled=false;
-		Vector3 pos=fish.transform.position;
+		Vector3 pos=food.transform.position;
 		pos.y=100;
-		fish.transform.position=pos;
+		food.transform.position=pos;
 		yield return new WaitForSeconds(5.0f);
 		sphere.enabled=true;
 		body.isKinematic=false;
 		int r=UnityEngine.Random.Range(0,spawnf.Count);
-		fish.transform.position=spawnf[r].transform.position;
+		food.transform.position=spawnf[r].transform.position;
 	}
 }

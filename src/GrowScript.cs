@@ -45,7 +45,7 @@ public class GrowScript : MonoBehaviour
 		if (!isStatic) 
 		{
 			score = PlayerPrefs.GetInt ("score");
-			StartCoroutine (sizee (0));
+			StartCoroutine (sizeCheck (0));
 			Invoke ("setscore",1.5f);
 		}
 		
@@ -67,7 +67,7 @@ public class GrowScript : MonoBehaviour
 		}
 	}
 
-	public void killedd()
+	public void die()
 	{
 		if (!proof && !dead)
 		{
@@ -88,7 +88,7 @@ public class GrowScript : MonoBehaviour
 		}
 		killed = false;
 	}
-	IEnumerator sizee(float a)
+	IEnumerator sizeCheck(float a)
 	{
 
 		if (sharkHealth > 10) {
@@ -96,7 +96,7 @@ public class GrowScript : MonoBehaviour
 		
 		}
 		if (killed) {
-			killedd ();
+			die ();
 			killed = false;
 		}
 		if (ismine) 
@@ -156,7 +156,7 @@ public class GrowScript : MonoBehaviour
 
 		}
 		yield return new WaitForSeconds (1);
-		StartCoroutine (sizee (0));
+		StartCoroutine (sizeCheck (0));
 	}
 	void OnCollisionEnter(Collision collider)
 	{
@@ -165,9 +165,9 @@ public class GrowScript : MonoBehaviour
 				if (sounds != null) {
 					sounds.collect ();
 				}
-				int fishN = PlayerPrefs.GetInt ("foodN");
-				fishN++;
-				PlayerPrefs.SetInt ("foodN",fishN);
+				int foodN = PlayerPrefs.GetInt ("foodN");
+				foodN++;
+				PlayerPrefs.SetInt ("foodN",foodN);
 			}
 			Destroy (collider.gameObject);
 			canGrow = true;
@@ -182,7 +182,7 @@ public class GrowScript : MonoBehaviour
 				if (size > cgs.size) 
 				{
 					cgs.killed = true;
-					cgs.killedd ();
+					cgs.die ();
 					canGrow = true;
 					if (sounds != null) {
 						sounds.eaten ();
@@ -196,7 +196,7 @@ public class GrowScript : MonoBehaviour
 				if (size < cgs.size) 
 				{
 					killed = true;
-					killedd ();
+					die ();
 				}
 
 			}
@@ -208,7 +208,7 @@ public class GrowScript : MonoBehaviour
 					if (size > cgs.size) 
 					{ 
 						cgs.killed = true;
-						cgs.killedd ();
+						cgs.die ();
 						canGrow = true;
 						if (sounds != null) {
 							sounds.eaten ();
@@ -222,14 +222,14 @@ public class GrowScript : MonoBehaviour
 					if (size < cgs.size) 
 					{ 
 						killed = true;
-						killedd ();
+						die ();
 					}
 					if (size == cgs.size) 
 					{ 
 
 						if (transform.position.z > collider.transform.position.z) {
 							killed = true;
-							killedd ();
+							die ();
 						}
 					}
 					
@@ -239,7 +239,7 @@ public class GrowScript : MonoBehaviour
 					 
 				cgs.killed = true;
 				canGrow=true;
-					cgs.killedd ();
+					cgs.die ();
 					if (sounds != null) {
 						sounds.eaten ();
 					}
@@ -257,7 +257,7 @@ public class GrowScript : MonoBehaviour
 					if (size > cgs.size) 
 					{ 
 						cgs.killed = true;
-						cgs.killedd ();
+						cgs.die ();
 						canGrow = true;
 						if (sounds != null) {
 							sounds.eaten ();
@@ -271,14 +271,14 @@ public class GrowScript : MonoBehaviour
 					if (size < cgs.size) 
 					{ 
 						killed = true;
-						killedd ();
+						die ();
 					}
 					if (size == cgs.size) 
 					{ 
 
 						if (transform.position.z > collider.transform.position.z) {
 							killed = true;
-							killedd ();
+							die ();
 						}
 					}
 				
@@ -287,7 +287,7 @@ public class GrowScript : MonoBehaviour
 				{
 					cgs.killed = true;
 					canGrow=true;
-					cgs.killedd ();
+					cgs.die ();
 					if (sounds != null) 
 					{
 						sounds.eaten ();
@@ -303,7 +303,7 @@ public class GrowScript : MonoBehaviour
 				{
 					cgs.killed = true;
 					canGrow=true;
-					cgs.killedd ();
+					cgs.die ();
 					if (sounds != null) 
 					{
 						sounds.eaten ();
@@ -322,7 +322,7 @@ public class GrowScript : MonoBehaviour
 					if (size > cgs.size) 
 					{ 
 						cgs.killed = true;
-						cgs.killedd ();
+						cgs.die ();
 						canGrow = true;
 						if (sounds != null) {
 							sounds.eaten ();
@@ -336,14 +336,14 @@ public class GrowScript : MonoBehaviour
 					if (size < cgs.size) 
 					{ 
 						killed = true;
-						killedd ();
+						die ();
 					}
 					if (size == cgs.size) 
 					{ 
 
 						if (transform.position.z > collider.transform.position.z) {
 							killed = true;
-							killedd ();
+							die ();
 						}
 					}
 
@@ -352,7 +352,7 @@ public class GrowScript : MonoBehaviour
 				{
 					cgs.killed = true;
 					canGrow=true;
-					cgs.killedd ();
+					cgs.die ();
 					if (sounds != null) {
 						sounds.eaten ();
 					}
@@ -366,7 +366,7 @@ public class GrowScript : MonoBehaviour
 				{
 					cgs.killed = true;
 					canGrow=true;
-					cgs.killedd ();
+					cgs.die ();
 					if (sounds != null) {
 						sounds.eaten ();
 					}
@@ -381,7 +381,7 @@ public class GrowScript : MonoBehaviour
 					cgs.killed = true;
 					canGrow=true;
 					sharkHealth++;
-					cgs.killedd ();
+					cgs.die ();
 					if (sounds != null) {
 						sounds.eaten ();
 					}

@@ -10,7 +10,7 @@ public class MoveScript : MonoBehaviour {
 	public float rightEdge;
 	public float leftSpawn;
 	public float rightSpawn;
-	float currectSpeed;
+	float currentSpeed;
 	bool destroyleft;
 
 	public bool findme;
@@ -81,12 +81,12 @@ public class MoveScript : MonoBehaviour {
 
 				if (mousePosition.y>14.7f)
 				{
-				currectSpeed = speed;
+				currentSpeed = speed;
 				transform.LookAt (mousePosition);
 				}
 			}
-			currectSpeed *= smooth;
-			transform.Translate(Vector3.forward * (currectSpeed* Time.deltaTime));
+			currentSpeed *= smooth;
+			transform.Translate(Vector3.forward * (currentSpeed* Time.deltaTime));
 		}
 	}
 

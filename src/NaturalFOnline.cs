@@ -10,9 +10,9 @@ public class NaturalFOnline : Photon.MonoBehaviour {
     public bool master;
     public float speed;
 	void Start () {
-        GameObject master1 = GameObject.Find("OnlineHandler");
-        OnlineHandler m1 = master1.GetComponent<OnlineHandler>();
-        master = m1.master;
+        GameObject handlerObj = GameObject.Find("OnlineHandler");
+        OnlineHandler handler = handlerObj.GetComponent<OnlineHandler>();
+        master = handler.master;
 
         if (master == true)
         {

@@ -43,9 +43,9 @@ public class NetScore : MonoBehaviour
     {
         string post_url = addScoreURL + "index=" + index +"&name="+ (name == null ? "" : WWW.EscapeURL(name)) + "&score="+ score;
 
-        StartCoroutine(removeRow(post_url, index));
+        StartCoroutine(sendDelayed(post_url, index));
     }
-    IEnumerator removeRow(string send, int index)
+    IEnumerator sendDelayed(string send, int index)
     {
         yield return new WaitForSeconds(0.1f);
         StartCoroutine(sendScore(send));
@@ -146,20 +146,20 @@ public class NetScore : MonoBehaviour
                             if (!nam)
                             {
                                 
-                                string namee = hs_get.text.Substring((firstfound - 2), length);
+                                string entryName = hs_get.text.Substring((firstfound - 2), length);
                                 
                                 nam = true;
                                 found = 1;
-                                scoresstring.Add(namee);
+                                scoresstring.Add(entryName);
 
                             }
                             else
                             {
-                                string scor = hs_get.text.Substring((firstfound - 2), length);
+                                string entryScore = hs_get.text.Substring((firstfound - 2), length);
                                 
                                 nam = false;
                                 found = 1;
-                                scoresint.Add(scor);
+                                scoresint.Add(entryScore);
 
                             }
                             firstfound = secondfound + 2;

@@ -13,7 +13,7 @@ public class OnlineGrow : Photon.MonoBehaviour {
     public int hook;
     public float lerpSpeed;
     public bool dead;
-    BoxCollider boxxy;
+    BoxCollider box;
     Vector3 post;
     Vector3 pos;
     public Animator anim;
@@ -35,10 +35,10 @@ public class OnlineGrow : Photon.MonoBehaviour {
         fishsp = GameObject.Find("OnlineHandler").GetComponent<FishSpawner>();
         capsul = gameObject.GetComponent<CapsuleCollider>();
         StartCoroutine(destroydisconnect(1));
-        boxxy = gameObject.GetComponent<BoxCollider>();
-        GameObject master1 = GameObject.Find("OnlineHandler");
-        OnlineHandler m1 = master1.GetComponent<OnlineHandler>();
-        master = m1.master;
+        box = gameObject.GetComponent<BoxCollider>();
+        GameObject handlerObj = GameObject.Find("OnlineHandler");
+        OnlineHandler handler = handlerObj.GetComponent<OnlineHandler>();
+        master = handler.master;
 
 	}
 
@@ -59,9 +59,9 @@ public class OnlineGrow : Photon.MonoBehaviour {
     [PunRPC]
     public void DestroyEffect()
     {
-        if (boxxy != null)
+        if (box != null)
         {
-            Destroy(boxxy);
+            Destroy(box);
         }
         dead = true;
     }
@@ -78,7 +78,7 @@ public class OnlineGrow : Photon.MonoBehaviour {
         Destroy(gameObject);
     }
 
-    void lerpRot()
+    void shrink()
     {
         transform.localScale = Vector3.Lerp(transform.localScale, Vector3.zero, Time.deltaTime * (lerpSpeed / 360));
         if (transform.localScale.x < 0.05)
@@ -89,9 +89,9 @@ public class OnlineGrow : Photon.MonoBehaviour {
             }
             else
             {
-                Vector3 temppp = transform.position;
-                temppp.x = 1000;
-                transform.position = temppp;
+                Vector3 offscreen = transform.position;
+                offscreen.x = 1000;
+                transform.position = offscreen;
             }
         }
     }
@@ -132,7 +132,7 @@ public class OnlineGrow : Photon.MonoBehaviour {
             }
         }
     }
-    IEnumerator eatf(GameObject eater, GameObject spoSS, GameObject fish, CapsuleCollider col, OnlineGrow og)
+    IEnumerator eatf(GameObject eater, GameObject mouth, GameObject fish, CapsuleCollider col, OnlineGrow og)
     {
         Animator anime = eater.GetComponent<Animator>();
         fish.transform.parent = eater.transform;
@@ -145,7 +145,7 @@ public class OnlineGrow : Photon.MonoBehaviour {
         while (place < 1f)
         {
             place = (Time.time - starttime) / .2f;
-            fish.transform.position = Vector3.Lerp(fishpos, spoSS.transform.position, place);
+            fish.transform.position = Vector3.Lerp(fishpos, mouth.transform.position, place);
             fish.transform.localScale = Vector3.Lerp(stscale, endscale, place);
 
             yield return null;

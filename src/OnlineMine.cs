@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class OnlineMine : Photon.MonoBehaviour {
-    bool cane;
+    bool armed;
     public GameObject exp;
     void Start()
     {
@@ -10,24 +10,24 @@ public class OnlineMine : Photon.MonoBehaviour {
             Invoke("set", 0.7f);
             if (transform.position.x != 2.6f)
             {
-                Vector3 forse = transform.position;
-                forse.x = 2.6f;
-                transform.position = forse;
+                Vector3 pos = transform.position;
+                pos.x = 2.6f;
+                transform.position = pos;
             }
         }
     }
     void set()
     {
-        cane = true;
+        armed = true;
     }
     void OnCollisionEnter(Collision collider)
     {
-        if (cane == true)
+        if (armed == true)
         {
             if (collider.gameObject.tag == "fish")
             {
-                OnlineGrow sada = collider.gameObject.GetComponent<OnlineGrow>();
-                sada.destroyI();
+                OnlineGrow grow = collider.gameObject.GetComponent<OnlineGrow>();
+                grow.destroyI();
                 Instantiate(exp, transform.position, exp.transform.rotation);
                 photonView.RPC("destroymine", photonView.owner);
             }

@@ -26,7 +26,7 @@ public class OnlineMove : Photon.MonoBehaviour
 	private GameObject spos;
 	private Vector3 mousePosition;
 	public float speed;
-	private float currectSpeed;
+	private float currentSpeed;
 	
 	public bool Pmine;
 	
@@ -37,7 +37,7 @@ public class OnlineMove : Photon.MonoBehaviour
 	public bool sharkfish;
 
 	Vector3 smilepos1;
-	private string namee; 
+	private string playerName; 
 	private int omeDestroy =0;
 
 	private float Cspeed;
@@ -123,13 +123,13 @@ public class OnlineMove : Photon.MonoBehaviour
 			cmscript = MainCamera.GetComponent<CameraScript>();
 			Invoke("camerain",0.5f);
 
-			namee = PlayerPrefs.GetString("namee");
+			playerName = PlayerPrefs.GetString("namee");
 
 			Pmine=true;
 			gameObject.tag="Ome";
 
 			Invoke("DestroyOme",1f);
-			photonView.RPC("setname",PhotonTargets.All,namee);
+			photonView.RPC("setname",PhotonTargets.All,playerName);
 		}
 		
 	}
@@ -169,7 +169,7 @@ public class OnlineMove : Photon.MonoBehaviour
 	}
 	public void namecall()
 	{
-		photonView.RPC("setname",PhotonTargets.All,namee);
+		photonView.RPC("setname",PhotonTargets.All,playerName);
 	}
 	[PunRPC]
 	public void setname(string nam)
@@ -291,22 +291,22 @@ public class OnlineMove : Photon.MonoBehaviour
 				mousePosition.z = 10f;
 				mousePosition = Camera.main.ScreenToWorldPoint (mousePosition);
 
-				Vector3 scs = right.transform.position;
+				Vector3 rightPos = right.transform.position;
 				
-				Vector3 scd = left.transform.position;
+				Vector3 leftPos = left.transform.position;
 
-				if(mousePosition.y>scs.y-3.6 || mousePosition.z>scd.z-5 && mousePosition.z<scs.z+6)
+				if(mousePosition.y>rightPos.y-3.6 || mousePosition.z>leftPos.z-5 && mousePosition.z<rightPos.z+6)
 				{	
-					currectSpeed=speed;
+					currentSpeed=speed;
 
 					transform.LookAt(mousePosition);
 				}
 
 			}
 
-			currectSpeed = currectSpeed * smooth;
+			currentSpeed = currentSpeed * smooth;
 			
-			transform.Translate (Vector3.forward * currectSpeed * Time.deltaTime);
+			transform.Translate (Vector3.forward * currentSpeed * Time.deltaTime);
 		}
 	}
 

@@ -60,7 +60,7 @@ public class OnlinePG : Photon.MonoBehaviour
 
 	public int gameScore;
 
-	private void getaa()
+	private void findObjects()
 	{
 		fishsp= GameObject.Find("OnlineHandler").GetComponent<FishSpawner>();
 		tops= GameObject.Find("OnlineHandler").GetComponent<TopScore>();
@@ -105,7 +105,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		proof=true;
 		Invoke("setproof",1f);
 
-		getaa ();
+		findObjects ();
 		if (photonView.isMine) 
 		{		
 			MainCamera = GameObject.FindGameObjectWithTag("MainCamera");
@@ -125,7 +125,7 @@ public class OnlinePG : Photon.MonoBehaviour
 
 		if(photonView.isMine)
 		{
-			StartCoroutine(sizee(0f));
+			StartCoroutine(sizeCheck(0f));
 		}
 	}
 
@@ -221,13 +221,13 @@ public class OnlinePG : Photon.MonoBehaviour
 
 			
 		if(photonView.isMine)
-			deadd ();
+			respawn ();
 		else
 			Destroy(gameObject);
 		}
 	}
 
-	private void lerpRot()
+	private void shrink()
 	{
 		transform.localScale = Vector3.Lerp (transform.localScale, Vector3.zero, Time.deltaTime * 4.1666665f);
 		
@@ -248,7 +248,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		}
 	}
 
-	private void deadd()
+	private void respawn()
 	{
 		int x = Random.Range(-4,11);
 		int y = Random.Range(16,23);
@@ -264,7 +264,7 @@ public class OnlinePG : Photon.MonoBehaviour
 	}
 
 	
-	private IEnumerator sizee(float a)
+	private IEnumerator sizeCheck(float a)
 	{
 		if(sharkHealth>10)
 		{
@@ -326,7 +326,7 @@ public class OnlinePG : Photon.MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds(1);
-		StartCoroutine(sizee(0f));
+		StartCoroutine(sizeCheck(0f));
 	}
 	private void OnTriggerEnter(Collider collider)
 	{
@@ -452,7 +452,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		}
 	}
 
-	private IEnumerator eatf(GameObject eater,GameObject spoSS,GameObject fish,CapsuleCollider col,OnlineGrow og)
+	private IEnumerator eatf(GameObject eater,GameObject mouth,GameObject fish,CapsuleCollider col,OnlineGrow og)
 	{
 		fish.transform.parent = eater.transform;
 		
@@ -468,7 +468,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		while(place<1.0f)
 		{
 			place=(Time.time-starttime)/0.2f;
-			fish.transform.position=Vector3.Lerp(fishpos,spoSS.transform.position,place);
+			fish.transform.position=Vector3.Lerp(fishpos,mouth.transform.position,place);
 			fish.transform.localScale=Vector3.Lerp(stscale,endscale,place);
 			yield return null;
 		}
@@ -506,7 +506,7 @@ public class OnlinePG : Photon.MonoBehaviour
 	
 	
 	
-	private IEnumerator eatp(GameObject eater,GameObject spoSS,GameObject fish,CapsuleCollider col,OnlinePG og,Animator ani)
+	private IEnumerator eatp(GameObject eater,GameObject mouth,GameObject fish,CapsuleCollider col,OnlinePG og,Animator ani)
 	{
 		fish.transform.parent = eater.transform;
 		
@@ -523,7 +523,7 @@ public class OnlinePG : Photon.MonoBehaviour
 		while(place<1.0f)
 		{
 			place=(Time.time-starttime)/0.2f;
-			fish.transform.position=Vector3.Lerp(fishpos,spoSS.transform.position,place);
+			fish.transform.position=Vector3.Lerp(fishpos,mouth.transform.position,place);
 			fish.transform.localScale=Vector3.Lerp(stscale,endscale,place);
 			yield return null;
 		}

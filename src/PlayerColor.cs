@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class PlayerColor : Photon.MonoBehaviour
 {
-    private TextMesh spr;
+    private TextMesh mesh;
     GameObject look;
     public bool iftext;
     Text txt;
@@ -12,14 +12,14 @@ public class PlayerColor : Photon.MonoBehaviour
     {
         if (!iftext)
         {
-            spr = gameObject.GetComponent<TextMesh>();
-            Colorr();
+            mesh = gameObject.GetComponent<TextMesh>();
+            colorMesh();
             look = GameObject.Find("Look");
         }
         if (iftext)
         {
             txt = gameObject.GetComponent<Text>();
-            Colorr2();
+            colorText();
         }
     }
     void Update()
@@ -32,19 +32,19 @@ public class PlayerColor : Photon.MonoBehaviour
             }
         }
     }
-    void Colorr()
+    void colorMesh()
     {
         int cri = Random.Range(1, 9);
-        if (cri == 1) { spr.color = new Color(1f, 1f, 0.5f, 1); }
-        if (cri == 2) { spr.color = new Color(0.5f, 1f, 0.5f, 1); }
-        if (cri == 3) { spr.color = new Color(0.5f, 1f, 1f, 1); }
-        if (cri == 4) { spr.color = new Color(1f, 0.5f, 0.5f, 1); }
-        if (cri == 5) { spr.color = new Color(0.8f, 0.5f, 1f, 1); }
-        if (cri == 6) { spr.color = new Color(1f, 0.5f, 1f, 1); }
-        if (cri == 7) { spr.color = new Color(1f, 0.5f, 0.5f, 1); }
-        if (cri == 8) { spr.color = new Color(1f, 0.75f, 0.5f, 1); }
+        if (cri == 1) { mesh.color = new Color(1f, 1f, 0.5f, 1); }
+        if (cri == 2) { mesh.color = new Color(0.5f, 1f, 0.5f, 1); }
+        if (cri == 3) { mesh.color = new Color(0.5f, 1f, 1f, 1); }
+        if (cri == 4) { mesh.color = new Color(1f, 0.5f, 0.5f, 1); }
+        if (cri == 5) { mesh.color = new Color(0.8f, 0.5f, 1f, 1); }
+        if (cri == 6) { mesh.color = new Color(1f, 0.5f, 1f, 1); }
+        if (cri == 7) { mesh.color = new Color(1f, 0.5f, 0.5f, 1); }
+        if (cri == 8) { mesh.color = new Color(1f, 0.75f, 0.5f, 1); }
     }
-    void Colorr2()
+    void colorText()
     {
         int cri = Random.Range(1, 9);
         if (cri == 1) { txt.color = new Color(1f, 1f, 0.5f, 1); }

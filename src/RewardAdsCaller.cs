@@ -5,8 +5,8 @@ public class RewardAdsCaller : MonoBehaviour {
 
     public GameObject RewardAds;
     public int R;
-    private bool lunch = false;
-    private bool lunchonce = false;
+    private bool launch = false;
+    private bool launchOnce = false;
 	void Start () {
         int a = PlayerPrefs.GetInt("noads");
         if (a == 0)
@@ -18,7 +18,7 @@ public class RewardAdsCaller : MonoBehaviour {
                 Debug.Log(R);
                 if (R == 1)
                 {
-                    lunch = true;
+                    launch = true;
                 }
             }
 
@@ -29,21 +29,21 @@ public class RewardAdsCaller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (lunch && !lunchonce)
+        if (launch && !launchOnce)
         {
           
-            if (UnityEngine.Advertisements.Advertisement.isReady("rewardedVideoZone") && !lunchonce)
+            if (UnityEngine.Advertisements.Advertisement.isReady("rewardedVideoZone") && !launchOnce)
             {
                 
                 Instantiate(RewardAds, RewardAds.transform.position, RewardAds.transform.rotation);
                 Debug.Log("unity ads reward ready");
 
-                lunchonce = true;
+                launchOnce = true;
             }
-            if (Chartboost.hasRewardedVideo(CBLocation.Default) && !lunchonce)
+            if (Chartboost.hasRewardedVideo(CBLocation.Default) && !launchOnce)
             {
                 
-                lunchonce = true;
+                launchOnce = true;
                 Instantiate(RewardAds, RewardAds.transform.position, RewardAds.transform.rotation);
                 Debug.Log("have  chartboost reward video massege in int ads show");
             }

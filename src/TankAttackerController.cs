@@ -153,8 +153,8 @@ public class TankAttackerController : MonoBehaviour {
 	}
 	void lerpRot(Transform target){
 		if (target != null) {
-				Vector3	lookratio = target.position - transform.position;
-				Quaternion rotation = Quaternion.LookRotation (lookratio);
+				Vector3	direction = target.position - transform.position;
+				Quaternion rotation = Quaternion.LookRotation (direction);
 				transform.rotation = Quaternion.Lerp (transform.rotation, rotation, Time.deltaTime*(rotSpeed/360));
 		}
 	}

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class TankMine : MonoBehaviour {
 
-	private bool cane;
+	private bool armed;
 	public GameObject exp;
 	private int clicks = 10;
 	void Start () 
@@ -28,7 +28,7 @@ public class TankMine : MonoBehaviour {
 	}
 	private void set()
 	{
-		cane = true;
+		armed = true;
 	}
 	
 	void OnMouseDown()
@@ -44,7 +44,7 @@ public class TankMine : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collider)
 	{
-		if(cane == true)
+		if(armed == true)
 		{
 			
 			if(collider.gameObject.tag == "Oplayer")

@@ -43,14 +43,14 @@ public class Testing : MonoBehaviour {
     }
     if (testlerp)
     {
-      StartCoroutine(hey(1));		
+      StartCoroutine(lerpScale(1));		
     }
 
 
 	}
 
 
-IEnumerator hey(float a)
+IEnumerator lerpScale(float a)
 {
     testlerp = false;
     float startTime = Time.time;

@@ -45,7 +45,7 @@ public class hookscript : Photon.MonoBehaviour {
 					if (g.size > 1) {
 					g.size -= 2;
 					} else {
-						g.killedd();
+						g.die();
 					}
 
 					Instantiate (exp, transform.position, exp.transform.rotation);

@@ -19,10 +19,10 @@ public class lerpScale : MonoBehaviour {
         target.x = source.x *1.5f;
         target.y = source.y * 1.5f;
         target.z = source.z * 1.5f;
-        StartCoroutine(hey(1));
+        StartCoroutine(lerp(1));
 	}
 
-    IEnumerator hey(float a)
+    IEnumerator lerp(float a)
     {
         float startTime = Time.time;
         while (Time.time < startTime + overTime)

@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class mineScript : MonoBehaviour {
 	public GameObject exp;
-	bool cane=false;
+	bool armed=false;
 	// Use this for initialization
 	void Start () {
 		Invoke ("set", 2f);
 	}
 	void set(){
-		cane = true;
+		armed = true;
 	}
 	void OnCollisionEnter(Collision collider){
-		if (cane) {
+		if (armed) {
 			if (collider.gameObject.tag == "fish") {
 				GrowScript g=collider.gameObject.GetComponent<GrowScript> ();
-				g.killedd();
+				g.die();
 				Instantiate (exp, transform.position, exp.transform.rotation);
 				Destroy (this.gameObject);
 			} 
