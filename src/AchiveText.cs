@@ -137,7 +137,7 @@ public class AchiveText:MonoBehaviour
 				PlayerPrefs.SetInt ("score",score);	
 				btn.interactable=false;
 				PlayerPrefs.SetInt("recS",recS);
-				GameObject Pop=Instantiate(PopReward,PopReward.transform.position,PopReward.transform.rotation);
+				Instantiate(PopReward,PopReward.transform.position,PopReward.transform.rotation);
 			}else
 			{
 				CA++;
@@ -146,7 +146,7 @@ public class AchiveText:MonoBehaviour
 					int recS=CA*300;
 				PlayerPrefs.SetInt ("score",score);	
 				PlayerPrefs.SetInt("recS",recS);
-				GameObject Pop=Instantiate(PopReward,PopReward.transform.position,PopReward.transform.rotation);
+				Instantiate(PopReward,PopReward.transform.position,PopReward.transform.rotation);
 				if(food)
 				{
 					PlayerPrefs.SetInt("foodCA",CA);

@@ -38,7 +38,7 @@ public class BackMove : MonoBehaviour {
         int rndm = Random.Range(1, 3);
         // The integer Random.Range excludes its upper bound, so with ydown 2 and yup 10, ty is 8,
         // np is 0 to 7, and the height is 2 to 9.
-        int np = Random.Range(0, (int)(ty));
+        int np = Random.Range(0, (int)ty);
         np = (int)ydown + np;
         // Random.Range(1, 3) returns 1 or 2, so each direction has an even chance.
         if (rndm == 1)

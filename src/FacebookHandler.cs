@@ -132,7 +132,6 @@ public class FacebookHandler : ConsoleBase {
 
     void gettime()
     {
-        DateTime aa = DateTime.UtcNow;
         string timeString = DateTime.UtcNow.ToString("yyyyMMddHHmmss");
        
         string day = timeString.Remove(0, 6);

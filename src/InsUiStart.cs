@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class InsUiStart:MonoBehaviour
 {
-	public InsUiStart()
-	{
-
-	}
 	void Start()
 	{
 		var canvas= GameObject.Find("Canvas");

@@ -1,10 +1,6 @@
 using UnityEngine;
 public class LookScript:MonoBehaviour
 {
-	public LookScript()
-	{
-	}
-
 	void Update()
 	{
 		GameObject Me=GameObject.FindGameObjectWithTag("Ome");

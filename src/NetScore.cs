@@ -100,7 +100,7 @@ public class NetScore : MonoBehaviour
         else
         {
             Debug.Log(hs_get.text);
-            text.text = (string)("" + hs_get.text);
+            text.text = "" + hs_get.text;
         }
     }
     IEnumerator GetScores(int a,bool con)

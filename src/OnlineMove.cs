@@ -212,7 +212,7 @@ public class OnlineMove : Photon.MonoBehaviour
 
 		switch (i) {
 		case 1:
-			GameObject not = Instantiate (non, spos.transform.position,spos.transform.rotation) as GameObject;
+			GameObject not = Instantiate (non, spos.transform.position,spos.transform.rotation);
 			not.transform.parent = spos.transform;
 			not.transform.localPosition = smilepos1;
 			Quaternion r= not.transform.localRotation;
@@ -220,7 +220,7 @@ public class OnlineMove : Photon.MonoBehaviour
 			not.transform.localRotation = r;
 			break;
 		case 2:
-			GameObject ss = Instantiate (smile, spos.transform.position, spos.transform.rotation) as GameObject;
+			GameObject ss = Instantiate (smile, spos.transform.position, spos.transform.rotation);
 			ss.transform.parent = spos.transform;
 			ss.transform.localPosition = smilepos1;
 			Quaternion r1= ss.transform.localRotation;
@@ -228,7 +228,7 @@ public class OnlineMove : Photon.MonoBehaviour
 			ss.transform.localRotation = r1;
 			break;
 		case 3:
-			GameObject wi = Instantiate (wierd, spos.transform.position, spos.transform.rotation) as GameObject;
+			GameObject wi = Instantiate (wierd, spos.transform.position, spos.transform.rotation);
 			wi.transform.parent = spos.transform;
 			wi.transform.localPosition = smilepos1;
 			Quaternion r2= wi.transform.localRotation;
@@ -236,7 +236,7 @@ public class OnlineMove : Photon.MonoBehaviour
 			wi.transform.localRotation = r2;
 			break;
 		case 4:
-			GameObject an = Instantiate (angry, spos.transform.position, spos.transform.rotation) as GameObject;
+			GameObject an = Instantiate (angry, spos.transform.position, spos.transform.rotation);
 			an.transform.parent = spos.transform;
 			an.transform.localPosition = smilepos1;
 			Quaternion r3= an.transform.localRotation;
@@ -244,7 +244,7 @@ public class OnlineMove : Photon.MonoBehaviour
 			an.transform.localRotation = r3;
 			break;
 		case 5:
-			GameObject ang = Instantiate (angel, spos.transform.position, spos.transform.rotation) as GameObject;
+			GameObject ang = Instantiate (angel, spos.transform.position, spos.transform.rotation);
 			ang.transform.parent = spos.transform;
 			ang.transform.localPosition = smilepos1;
 			Quaternion r4= ang.transform.localRotation;
@@ -252,7 +252,7 @@ public class OnlineMove : Photon.MonoBehaviour
 			ang.transform.localRotation = r4;
 			break;
 		case 6:
-			GameObject dev = Instantiate (devil, spos.transform.position, spos.transform.rotation) as GameObject;
+			GameObject dev = Instantiate (devil, spos.transform.position, spos.transform.rotation);
 			dev.transform.parent = spos.transform;
 			dev.transform.localPosition = smilepos1;
 			Quaternion r5= dev.transform.localRotation;

@@ -184,8 +184,7 @@ public class OnlinePG : Photon.MonoBehaviour
 	[PunRPC]
 	public void addAch(string type)
 	{
-		int a=0;
-		a = PlayerPrefs.GetInt(type);
+		int a = PlayerPrefs.GetInt(type);
 		a++;
 		PlayerPrefs.SetInt(type,a);
 	}

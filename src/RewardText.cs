@@ -7,7 +7,7 @@ public class RewardText : MonoBehaviour
     void Start()
     {
         TextMesh text = gameObject.GetComponent<TextMesh>();
-        text.text = (string)("" + PlayerPrefs.GetInt("recS"));
+        text.text = "" + PlayerPrefs.GetInt("recS");
     }
 
 }

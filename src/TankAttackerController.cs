@@ -97,17 +97,17 @@ public class TankAttackerController : MonoBehaviour {
 		TankHandler.instance.StartCoroutine (TankHandler.instance.DestroyFix (obj));
 		int FishSize = obj.GetComponent<TankControl>().FishSize;
 		switch (FishSize) {
-		case(0):
+		case 0:
 			if (TankHandler.instance.smallFishList.Contains (obj)) {
 				TankHandler.instance.smallFishList.Remove (obj);
 			}
 			break;
-		case(1):
+		case 1:
 			if (TankHandler.instance.medFishList.Contains (obj)) {
 				TankHandler.instance.medFishList.Remove (obj);
 			}
 			break;
-		case(2):
+		case 2:
 			if (TankHandler.instance.purpleFishList.Contains (obj)) {
 				TankHandler.instance.purpleFishList.Remove (obj);
 			}

@@ -124,7 +124,7 @@ public class TankControl : MonoBehaviour {
 				if(TankHandler.instance.foodList.Count>0)
 				{
 					int food = Random.Range(0,TankHandler.instance.foodList.Count);
-					thisObj = TankHandler.instance.foodList[(food)];
+					thisObj = TankHandler.instance.foodList[food];
 					
 				}
 				break;
@@ -142,7 +142,7 @@ public class TankControl : MonoBehaviour {
 				if(TankHandler.instance.smallFishList.Count>0)
 				{
 					int prey = Random.Range(0,TankHandler.instance.smallFishList.Count);
-					thisObj = TankHandler.instance.smallFishList[(prey)];
+					thisObj = TankHandler.instance.smallFishList[prey];
 				
 				}
 				break;
@@ -158,7 +158,7 @@ public class TankControl : MonoBehaviour {
 				if(TankHandler.instance.medFishList.Count > 0)
 				{
 					int food = Random.Range(0,TankHandler.instance.medFishList.Count);
-					thisObj = TankHandler.instance.medFishList[(food)];
+					thisObj = TankHandler.instance.medFishList[food];
 				
 				}
 				break;

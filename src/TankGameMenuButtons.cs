@@ -28,14 +28,14 @@ public class TankGameMenuButtons : MonoBehaviour {
 
 	public void CreateFish(int type)
 	{
-		if(tankHandler.Score >= fishprice[(type)])
+		if(tankHandler.Score >= fishprice[type])
 		{
 			float posZ = Random.Range(LeftSide.transform.position.z, RightSide.transform.position.z);
 			float posY = Random.Range(16.7f , 21);
 			float posX = 3;
 			Vector3 pos = new Vector3(posX, posY, posZ);
-			Instantiate(fishesObjs[(type)], pos , fishesObjs[(type)].transform.rotation);
-			tankHandler.addScore(-fishprice[(type)]);
+			Instantiate(fishesObjs[type], pos , fishesObjs[type].transform.rotation);
+			tankHandler.addScore(-fishprice[type]);
 		}
 	}
 	
@@ -53,10 +53,10 @@ public class TankGameMenuButtons : MonoBehaviour {
 				
 				if( i == tankHandler.foodLevel - 1)
 				{
-					foodTypeObjs[(i)].SetActive(true);
+					foodTypeObjs[i].SetActive(true);
 				}
 				else
-				foodTypeObjs[(i)].SetActive(false);
+				foodTypeObjs[i].SetActive(false);
 			}
 		}
 	}
@@ -75,10 +75,10 @@ public class TankGameMenuButtons : MonoBehaviour {
 				{
 					if( i == tankHandler.maxFood - 1)
 					{
-						foodQuantObjs[(i)].SetActive(true);
+						foodQuantObjs[i].SetActive(true);
 					}
-					else if(foodQuantObjs[(i)].activeSelf)
-					foodQuantObjs[(i)].SetActive(false);
+					else if(foodQuantObjs[i].activeSelf)
+					foodQuantObjs[i].SetActive(false);
 				}
 			}
 		}

@@ -71,8 +71,8 @@ public class TankHandler : MonoBehaviour {
 		{
 			GameObject newFood = null;
 			
-			addScore( -(i));
-			newFood = Instantiate(food[(i - 1)],pos, transform.rotation) as GameObject;
+			addScore(-i);
+			newFood = Instantiate(food[i - 1],pos, transform.rotation);
 			foodList.Add(newFood);
 
 		}
@@ -118,7 +118,7 @@ public class TankHandler : MonoBehaviour {
 			pos = new Vector3(3, 30, 10);
 			break;
 		}
-		GameObject attacker1 = Instantiate(attacker,pos, attacker.transform.rotation) as GameObject;
+		Instantiate(attacker,pos, attacker.transform.rotation);
 	}
 	public void callSharkAttack()
 	{

@@ -30,7 +30,6 @@ public class TimerScript : MonoBehaviour {
 
     void gettime()
     {
-        DateTime aa = DateTime.UtcNow;
          string timeString = DateTime.UtcNow.ToString("yyyyMMddHHmmss");
          string hour = timeString.Remove(0, 8);
          hour = hour.Remove(2, 4);

@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace Facebook {
 	public class IOSFacebookLoader : global::FB.CompiledFacebookLoader {
-		public IOSFacebookLoader() {
-		}
-
 		protected override IFacebook fb {
 			get {
 				return FBComponentFactory.GetComponent<IOSFacebook>(IfNotExist.AddNew);
