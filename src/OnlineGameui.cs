@@ -67,27 +67,27 @@ public class OnlineGameui : Photon.MonoBehaviour {
     {
         if (!grow.shark)
         {
-            Vector3 tempscale = redbar.transform.localScale;
-            float temp1 = 1f / 18 * size + 0.001f;
-            tempscale.z = 0.05f + temp1;
-            redbar.transform.localScale = tempscale;
-            Vector3 temppos = redbar.transform.localPosition;
-            float temp2 = 2f / 90 * size + 0.001f;
-            temppos.z = 6.1f - temp2;
-            temppos.z = -temppos.z;
-            redbar.transform.localPosition = temppos;
+            Vector3 barScale = redbar.transform.localScale;
+            float scale = 1f / 18 * size + 0.001f;
+            barScale.z = 0.05f + scale;
+            redbar.transform.localScale = barScale;
+            Vector3 barPos = redbar.transform.localPosition;
+            float pos = 2f / 90 * size + 0.001f;
+            barPos.z = 6.1f - pos;
+            barPos.z = -barPos.z;
+            redbar.transform.localPosition = barPos;
         }
         else
         {
-            Vector3 tempscale = redbar.transform.localScale;
-            float temp1 = 1f / 20 * grow.sharkHealth + 0.001f;
-            tempscale.z = 0.05f + temp1;
-            redbar.transform.localScale = tempscale;
-            Vector3 temppos = redbar.transform.localPosition;
-            float temp2 = 1f / 25 * grow.sharkHealth + 0.001f;
-            temppos.z = 6.1f - temp2;
-            temppos.z = -temppos.z;
-            redbar.transform.localPosition = temppos;
+            Vector3 barScale = redbar.transform.localScale;
+            float scale = 1f / 20 * grow.sharkHealth + 0.001f;
+            barScale.z = 0.05f + scale;
+            redbar.transform.localScale = barScale;
+            Vector3 barPos = redbar.transform.localPosition;
+            float pos = 1f / 25 * grow.sharkHealth + 0.001f;
+            barPos.z = 6.1f - pos;
+            barPos.z = -barPos.z;
+            redbar.transform.localPosition = barPos;
         }
     }
 }

@@ -42,8 +42,8 @@ public class TopScore : Photon.MonoBehaviour {
 			if (yy.Length > 0) {
 				int y = Convert.ToInt32 (yy);
 				if (pl == y) {
-					Text tScore = item.GetComponent<Text> ();
-					tScore.text = "" + name;
+					Text tName = item.GetComponent<Text> ();
+					tName.text = "" + name;
 				}
 			}
 		}

@@ -55,12 +55,12 @@ public class hookscript : Photon.MonoBehaviour {
 		} else {
 			if (collider.gameObject.tag == "fish") {
 				collidername=collider.gameObject.name;
-				OnlineGrow go=collider.gameObject.GetComponent<OnlineGrow>();
+				OnlineGrow grow=collider.gameObject.GetComponent<OnlineGrow>();
 				BoxCollider bc=collider.gameObject.GetComponent<BoxCollider>();
 				collidername=collider.gameObject.name;
 				Destroy(bc);
 				Instantiate (exp, transform.position, exp.transform.rotation);
-				go.destroyI();
+				grow.destroyI();
 				destroyI();
 			}
 			if (collider.gameObject.tag == "Oplayer" || collider.gameObject.tag == "Ome") {
