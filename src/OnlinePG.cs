@@ -99,9 +99,6 @@ public class OnlinePG : Photon.MonoBehaviour
 
 		playerid = photonView.owner.ID;
 
-		GameObject audioObj = GameObject.Find("AudioObj");
-		sounds= audioObj.GetComponent<Audio>();
-
 		proof=true;
 		Invoke("setproof",1f);
 
